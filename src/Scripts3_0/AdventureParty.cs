@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class AdventureParty : MonoBehaviour {
+
+	public AdvPartyData advPtData;
+
+	GameData gameData;
+
+	public SaveAdvPartyData saveAdvPartyData;
+//Start
+	void Start () {
+		gameData = GameObject.FindGameObjectWithTag ("GameData").GetComponent<GameData> ();
+		MakeAdventureParty ();
+	}
+
+	public void MakeAdventureParty(){
+		saveAdvPartyData = gameData.saveAdvPartyData;
+		if (saveAdvPartyData.partys.Count == 0) {
+
+			MakeParty ();
+			gameData.SaveAdvParty ();
+		}
+	}
+
+	public void ResetAdventureParty(){
+		gameData.saveAdvPartyData.partys.Clear ();
+	}
+
+	void MakeParty(){
+		int num = 6;
+		for (int i = 0; i < num; i++) {
+			SaveAdvPartyData.PartyData sd = new SaveAdvPartyData.PartyData ();
+			sd.partyDetail = advPtData.sheets [0].list [Random.Range (0, advPtData.sheets [0].list.Count)];
+			sd.objective = Random.Range (0, 2);
+			sd.recruit = Random.Range (0, 5);
+			saveAdvPartyData.partys.Add (sd);
+		}
+	}
+}
