@@ -141,6 +141,10 @@ public class GameData : MonoBehaviour {
 		if(saveAdvPartyData == null){
 			saveAdvPartyData = new SaveAdvPartyData();	//存在しなければ作る
 		}
+		SaveCrystalData crystalData = file.loadCrystal();	//水晶の数を読み込む
+		if(crystalData != null){
+			crystal = crystalData.GetCrystal();
+		}
 		girlAryData		= saveData.girlsArray;
 		activeGirl		= saveData.girl;
 		money 			= saveData.money;

@@ -25,6 +25,10 @@ public class Constant : MonoBehaviour {
 	public const string BGM_KNIGHT = "knight";
 	public const string BGM_BAR = "bar";
 	public const string BGM_SEA = "sea";
+	/// <summary>
+	/// シーン名
+	/// </summary>
+	public const string SCENE_TITLE = "Title";
 
 	/// <summary>
 	/// 指す情報の類型
@@ -75,6 +79,18 @@ public class Constant : MonoBehaviour {
 		STAGE3,
 		STAGE4
 	}
+	/// <summary>
+	/// 成長段階・エンディングの節目の年齢
+	/// </summary>
+	public const int AGE_14 = 14;
+	public const int AGE_17 = 17;
+	public const int AGE_20 = 20;
+	public const int AGE_21 = 21;
+	public const int AGE_22 = 22;
+	/// <summary>
+	/// 成長段階を変えるコルーチン名
+	/// </summary>
+	public static string CHANGE_CHARA_STAGE = "ChangeCharaStage";
 
 	/// <summary>
 	/// スケジュールアイコン種別
@@ -114,6 +130,10 @@ public class Constant : MonoBehaviour {
 	/// エンディングの数
 	/// </summary>
 	public static int ENDING_NUM = 24;
+	/// <summary>
+	/// 特殊エンディングのイベント種別
+	/// </summary>
+	public static string EVENT_TYPE_ENDING = "ending";
 	/// <summary>
 	/// アイテムの全数
 	/// </summary>
@@ -331,6 +351,23 @@ public class Constant : MonoBehaviour {
 	/// スケジュールの実行画面
 	/// </summary>
 	public static string GO_ADV_PROC_WINDOW = "AdventureProcWindow";
+	/// <summary>
+	/// シーン内のオブジェクト名・タグ
+	/// </summary>
+	public static string GO_GAME_DATA = "GameData";
+	public static string GO_UI = "UI";
+	public static string GO_APPC = "APPC";
+	public static string GO_GAME_MANAGER = "GameManager";
+	public static string GO_TUTORIAL = "Tutorial";
+	public static string GO_UI_POPUP_PLACE = "ui_popup_place";
+	public static string GO_UI_FRONT_PLACE = "ui_front_place";
+	public static string SET_UI = "Set_UI";
+	public static string GO_TUTORIAL_SET = "TutorialSet";
+	public static string GO_EVENTWINDOW = "EventWindow";
+	/// <summary>
+	/// イベントウィンドウのメッセージ（Typewriter）
+	/// </summary>
+	public static string GO_messageBox = "messageBox";
 	#endregion WINDOW_NAME
 
 	#region CHARA_TEXT

@@ -56,6 +56,11 @@ public partial class SoundManager : MonoBehaviour {
 		COIN,
 		ITEM
 	}
+
+	/// <summary>
+	/// キャラの声の種別
+	/// </summary>
+	public enum ENUM_VOICE{}
 	
 	public static SoundManager	Instance {		//SoundManager.Instanceで呼び出し可能
 		get {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SaveData;
+using static SaveData;
 
 /// <summary>
 /// アイテム図鑑

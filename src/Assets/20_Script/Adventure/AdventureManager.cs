@@ -80,19 +80,19 @@ public class AdventureManager : MonoBehaviour{
 			//募集種別カラー
 			switch( elem.GetRecruit() ) {
 				
-			case (int)GameDefine.Recruit.FIGHTER	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
+			case (int)Constant.ADV_RECRUIT_TYPE.FIG	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
 					= Constant.ADV_RECRUIT_COLOR_FIG; break;
 				
-			case (int)GameDefine.Recruit.MAGE	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
+			case (int)Constant.ADV_RECRUIT_TYPE.MAG	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
 					= Constant.ADV_RECRUIT_COLOR_MAG; break;
 				
-			case (int)GameDefine.Recruit.RANGER	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
+			case (int)Constant.ADV_RECRUIT_TYPE.RNG	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
 					= Constant.ADV_RECRUIT_COLOR_RNG; break;
 				
-			case (int)GameDefine.Recruit.BARD	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
+			case (int)Constant.ADV_RECRUIT_TYPE.BRD	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
 					= Constant.ADV_RECRUIT_COLOR_BRD; break;
 			
-			case (int)GameDefine.Recruit.CLERIC	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
+			case (int)Constant.ADV_RECRUIT_TYPE.CLR	: partyOne.transform.Find("recruit").GetComponent<Text>().color 
 					= Constant.ADV_RECRUIT_COLOR_CLR; break;
 		
 				}
@@ -122,19 +122,19 @@ public class AdventureManager : MonoBehaviour{
 		//募集種別カラー
 				switch( elem.GetRecruit() ) {
 
-				case (int)GameDefine.Recruit.FIGHTER	: window.transform.Find("textRecruit").GetComponent<Text>().color 
+				case (int)Constant.ADV_RECRUIT_TYPE.FIG	: window.transform.Find("textRecruit").GetComponent<Text>().color 
 						= Constant.ADV_RECRUIT_COLOR_FIG; break;
 
-				case (int)GameDefine.Recruit.MAGE	: window.transform.Find("textRecruit").GetComponent<Text>().color 
+				case (int)Constant.ADV_RECRUIT_TYPE.MAG	: window.transform.Find("textRecruit").GetComponent<Text>().color 
 						= Constant.ADV_RECRUIT_COLOR_MAG; break;
 						
-				case (int)GameDefine.Recruit.RANGER	: window.transform.Find("textRecruit").GetComponent<Text>().color 
+				case (int)Constant.ADV_RECRUIT_TYPE.RNG	: window.transform.Find("textRecruit").GetComponent<Text>().color 
 						= Constant.ADV_RECRUIT_COLOR_RNG; break;
 
-				case (int)GameDefine.Recruit.BARD	: window.transform.Find("textRecruit").GetComponent<Text>().color 
+				case (int)Constant.ADV_RECRUIT_TYPE.BRD	: window.transform.Find("textRecruit").GetComponent<Text>().color 
 						= Constant.ADV_RECRUIT_COLOR_BRD; break;
 						
-				case (int)GameDefine.Recruit.CLERIC	: window.transform.Find("textRecruit").GetComponent<Text>().color 
+				case (int)Constant.ADV_RECRUIT_TYPE.CLR	: window.transform.Find("textRecruit").GetComponent<Text>().color 
 						= Constant.ADV_RECRUIT_COLOR_CLR; break;
 		
 				}

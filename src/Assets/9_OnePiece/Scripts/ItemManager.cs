@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using SaveData;
+using static SaveData;
 
 /// <summary>
 /// アイテム一覧管理クラス

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SaveData;
+using static SaveData;
 
 public class TakeOffAlert : MonoBehaviour {
 	public Text text;

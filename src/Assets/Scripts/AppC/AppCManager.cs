@@ -40,6 +40,15 @@ public class AppCManager : MonoBehaviour
 	}
 
 	/*
+	 * 所持クリスタルを保存する
+	 */
+	public void SetCrystalToAppc() {
+		SaveCrystalData crystalData = new SaveCrystalData();
+		crystalData.SetCrystal(gameData.crystal);
+		game.GetComponent<FileController>().saveCrystal(crystalData);
+	}
+
+	/*
 	 * アプリ終了時にクロスプロモーション広告を表示
 	 */
 	public void ShowAppExitWindow() {

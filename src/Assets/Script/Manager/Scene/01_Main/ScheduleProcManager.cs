@@ -171,7 +171,7 @@ public class ScheduleProcManager : MonoBehaviour {
 
         switch ( result.result ) {
             // 成功
-          case ( int )Constant.SCHOOL_SCHEDULE_RESULT.GREAT:
+          case ( int )Constant.SUCCESS_TYPE.GREAT:
             // 報酬
             result.reward = Mathf.FloorToInt( getMoney * Constant.GREAT_JOB_MONEY );
 
@@ -184,13 +184,13 @@ public class ScheduleProcManager : MonoBehaviour {
             break;
 
             // まあまあな出来
-          case ( int )Constant.SCHOOL_SCHEDULE_RESULT.SUCCESS:
+          case ( int )Constant.SUCCESS_TYPE.SUCCESS:
             // 報酬
             result.reward = Mathf.FloorToInt( getMoney );
             break;
 
             // あまりよくないうまくいなさなかった
-          case ( int )Constant.SCHOOL_SCHEDULE_RESULT.FAILED:
+          case ( int )Constant.SUCCESS_TYPE.FAILED:
             result.reward = Mathf.FloorToInt( getMoney * Constant.FAILED_JOB_MONEY );
             
             // 能力上昇
@@ -207,7 +207,7 @@ public class ScheduleProcManager : MonoBehaviour {
       case ( int )Constant.SCHEDULE_ICON_TYPE.LESSON:
         switch ( result.result ) {
             // 成功
-          case ( int )Constant.SCHOOL_SCHEDULE_RESULT.GREAT:
+          case ( int )Constant.SUCCESS_TYPE.GREAT:
             // 能力上昇
             if ( result.status_str > 0 )    result.status_str = Mathf.CeilToInt( result.status_str * Constant.GREAT_LESSON_STATUS );
             if ( result.status_int > 0 )    result.status_int = Mathf.CeilToInt( result.status_int * Constant.GREAT_LESSON_STATUS );
@@ -217,11 +217,11 @@ public class ScheduleProcManager : MonoBehaviour {
             break;
 
             // まあまあな出来
-          case ( int )Constant.SCHOOL_SCHEDULE_RESULT.SUCCESS:
+          case ( int )Constant.SUCCESS_TYPE.SUCCESS:
             break;
 
             // あまりよくないうまくいなさなかった
-          case ( int )Constant.SCHOOL_SCHEDULE_RESULT.FAILED:
+          case ( int )Constant.SUCCESS_TYPE.FAILED:
             // 能力上昇
             if ( result.status_str > 0 )    result.status_str = Mathf.FloorToInt( result.status_str * Constant.FAILED_LESSON_STATUS );
             if ( result.status_int > 0 )    result.status_int = Mathf.FloorToInt( result.status_int * Constant.FAILED_LESSON_STATUS );
@@ -282,46 +282,46 @@ public class ScheduleProcManager : MonoBehaviour {
 
         // 行く場所
         switch ( data.place ) {
-          case ( int )Constant.PLACE_ID.HOUSE:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.HOUSE:
             nextPlace = Constant.PLACE_HOUSE;
             break;
-          case ( int )Constant.PLACE_ID.HUNTING:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.HUNTING:
             nextPlace = Constant.PLACE_HUNTING;
             break;
-          case ( int )Constant.PLACE_ID.WEAPON_SHOP:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.SMITH:
             nextPlace = Constant.PLACE_SMITH;
             break;
-          case ( int )Constant.PLACE_ID.PUB:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.PUB:
             nextPlace = Constant.PLACE_PUB;
             break;
-          case ( int )Constant.PLACE_ID.MAGIC_SHOP:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.MAGIC:
             nextPlace = Constant.PLACE_MAGIC;
             break;
-          case ( int )Constant.PLACE_ID.CASINO:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.CASINO:
             nextPlace = Constant.PLACE_CASINO;
             break;
-          case ( int )Constant.PLACE_ID.MARKET:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.MAINSTREET:
             nextPlace = Constant.PLACE_MAINSTREET;
             break;
-          case ( int )Constant.PLACE_ID.SLUM:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.BACKSTREET:
             nextPlace = Constant.PLACE_BACKSTREET;
             break;
-          case ( int )Constant.PLACE_ID.KINKEEP:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.CASTLE:
             nextPlace = Constant.PLACE_CASTLE;
             break;
-          case ( int )Constant.PLACE_ID.SWORD:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.TRANING:
             nextPlace = Constant.PLACE_TRANING;
             break;
-          case ( int )Constant.PLACE_ID.CHURCH:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.CHURCH:
             nextPlace = Constant.PLACE_CHURCH;
             break;
-          case ( int )Constant.PLACE_ID.VILLAGE:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.COMPOUND:
             nextPlace = Constant.PLACE_COMPOUND;
             break;
-          case ( int )Constant.PLACE_ID.CINEMA:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.CINEMA:
             nextPlace = Constant.PLACE_CINEMA;
             break;
-          case ( int )Constant.PLACE_ID.SEA:
+          case ( int )Constant.PROC_SCHEDULE_PLACE.SEA:
             nextPlace = Constant.PLACE_SEA;
             break;
         }
@@ -397,15 +397,15 @@ public class ScheduleProcManager : MonoBehaviour {
   private void ActionCharaAnimation( int successCode ) {
     // 成功度合いを判定
     switch ( successCode ) {
-      case ( int )Constant.SCHOOL_SCHEDULE_RESULT.GREAT:
+      case ( int )Constant.SUCCESS_TYPE.GREAT:
         chara.SendMessage( "ChangeStatus", ScheduleChara.CHARA_ACTION.GREAT );
         chara.transform.localScale = new Vector2( 1.0f, 1.0f );
         break;
-      case ( int )Constant.SCHOOL_SCHEDULE_RESULT.SUCCESS:
+      case ( int )Constant.SUCCESS_TYPE.SUCCESS:
         chara.SendMessage( "ChangeStatus", ScheduleChara.CHARA_ACTION.SUCCESS );
         chara.transform.localScale = new Vector2( 1.0f, 1.0f );
         break;
-      case ( int )Constant.SCHOOL_SCHEDULE_RESULT.FAILED:
+      case ( int )Constant.SUCCESS_TYPE.FAILED:
         chara.SendMessage( "ChangeStatus", ScheduleChara.CHARA_ACTION.FAILED );
         chara.transform.localScale = new Vector2( 1.0f, 1.0f );
         break;

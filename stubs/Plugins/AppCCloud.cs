@@ -1,0 +1,41 @@
+// Stand-in for the AppC Cloud SDK (AppCCloud: ads and in-app billing): shows nothing, sells nothing, logs its calls.
+using UnityEngine;
+
+public class AppCCloud {
+	public enum API { PURCHASE_ITEM_COUNT, PURCHASE_ITEM_COUNT_CALLBACK }
+
+	/// <summary>Times the purchase view was opened (it completes no purchase: the player has not paid).</summary>
+	public static int PurchaseViewOpened;
+	/// <summary>Times the exit cut-in ad was shown.</summary>
+	public static int CutinShown;
+
+	public readonly PurchaseApi Purchase = new PurchaseApi();
+	public readonly AdApi Ad = new AdApi();
+
+	public AppCCloud SetMK_iOS(string mediaKey) {
+		return this;
+	}
+
+	public AppCCloud On(API api) {
+		return this;
+	}
+
+	public AppCCloud Start() {
+		Debug.Log("AppCCloud: started");
+		return this;
+	}
+
+	public class PurchaseApi {
+		public void OpenPurchaseView() {
+			PurchaseViewOpened++;
+			Debug.Log("AppCCloud: purchase view opened (no purchase is made)");
+		}
+	}
+
+	public class AdApi {
+		public void ShowCutinViewFinish_Android() {
+			CutinShown++;
+			Debug.Log("AppCCloud: exit cut-in shown");
+		}
+	}
+}

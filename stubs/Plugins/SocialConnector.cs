@@ -1,0 +1,8 @@
+// Stand-in for the SocialConnector plugin (the native share sheet): logs what would be shared.
+using UnityEngine;
+
+public static class SocialConnector {
+	public static void Share(string text, string url, string textureUrl) {
+		Debug.Log("SocialConnector: share \"" + text + "\" " + url + " " + textureUrl);
+	}
+}
