@@ -33,7 +33,7 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate;
 		public static string loadedLevelName { get; internal set; } = "";
-		public static string persistentDataPath { get { return Path.Combine(Path.GetTempPath(), "PocketGirl"); } }
+		public static string persistentDataPath { get { return Path.Combine(AppContext.BaseDirectory, "persistentData"); } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
 		public static NetworkReachability internetReachability { get { return Engine.Reachability; } }
 		/// <summary>At the end of the frame the scene is replaced by the one registered in Engine.Scenes.</summary>
