@@ -44,7 +44,7 @@ public class NameMakingManager : MonoBehaviour {
         SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.BUTTON, 0.7f);
 
         //名前を取得
-        girlName = nameIf.text;
+        girlName = nameIf.text.Trim();
         
         //名前のチェック
         if (!isCheckName(girlName)) 
