@@ -74,6 +74,7 @@ public class DebugManager : MonoBehaviour {
 		tempData.activeGirl.fatigue = int.Parse(ifFatigue.text);
 		tempData.money = int.Parse(ifMoney.text);
 		tempData.saveData.tutoFlg_adv = false;
+		tempData.saveData.tutoBattleFlg = false;
 		tempData.saveData.firstFlg = false;
 		//特殊エンディングを受け取る条件フィールド
 		int stage = int.Parse(ifStage.text);
