@@ -39,13 +39,7 @@ public static class Program
 	public static void Persistent()
 	{
 		if (GameObject.FindGameObjectWithTag("GameData") != null) return;
-		GameObject data = Make("GameData", null, "GameData");
-		data.SetActive(false);
-		data.AddComponent<GameData>();
-		data.AddComponent<FileController>();
-		data.AddComponent<LocalizeData>();
-		data.AddComponent<ItemController>().itemData = Resources.Load<ItemData>("Data/ItemData");
-		data.SetActive(true);
+		UnityEngine.Object.Instantiate(GameDataPrefab());
 
 		GameObject sound = Make("SoundManager", null, "SoundManager");
 		sound.SetActive(false);
@@ -57,6 +51,18 @@ public static class Program
 
 		Make("AppC", null, "APPC", typeof(AppCManager));
 		Make("GoogleAnalytics", null, null, typeof(GoogleAnalytics));
+	}
+
+	/// <summary>The GameData prefab: the Title scene holds an instance, DebugManager makes one where none is.</summary>
+	public static GameObject GameDataPrefab()
+	{
+		GameObject data = Engine.Prefab("GameData");
+		data.tag = "GameData";
+		data.AddComponent<GameData>();
+		data.AddComponent<FileController>();
+		data.AddComponent<LocalizeData>();
+		data.AddComponent<ItemController>().itemData = Resources.Load<ItemData>("Data/ItemData");
+		return data;
 	}
 
 	static AudioClip[] Clips<T>() where T : struct, Enum
