@@ -22,6 +22,4 @@ public static partial class Scenes
 	}
 
 	public static GameData Data { get { return GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>(); } }
-
-	public static TitleManager Title() { return Program.Title(); }
 }
