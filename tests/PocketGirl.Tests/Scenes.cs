@@ -14,6 +14,7 @@ public static partial class Scenes
 	{
 		Engine.Reset();
 		UnityEngine.Random.InitState(seed);
+		Engine.Scenes["GameMain"] = MainScene;
 	}
 
 	public static GameObject Make(string name, Transform parent = null, string tag = null, params Type[] components)

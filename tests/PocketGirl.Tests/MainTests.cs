@@ -1,0 +1,108 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MainTests
+{
+	static Transform SetUI { get { return GameObject.Find(Constant.SET_UI).transform; } }
+
+	[Fact]
+	public void M1_MainSceneStartShowsTheGirlAndTheTopBar()
+	{
+		Scenes.Start();
+		ADGUnitySDK.AdType = null;
+		Scenes.GameMain();
+		GameData data = Scenes.Data;
+		data.money = 1234;
+		data.crystal = 7;
+		data.activeGirl.strength = 30;
+		data.activeGirl.itemStr = 5;
+		data.advLastDate = DateTime.Now;
+		Engine.Run(1f);
+
+		UIManager ui = Scenes.UI;
+		Assert.Equal("MAIN", Program.Bgm());
+		Assert.Equal("chara", GameObject.Find("CharactorSet").transform.GetChild(0).name);
+		Assert.Equal("小雪", ui.girlsName.text);
+		Assert.Equal("1 3 0 0", ui.year.text);
+		Assert.Equal(Constant.WORD_MONTH[0], ui.month.text);
+		Assert.Equal("1,234", ui.money.text);
+		Assert.Equal("7", ui.crystal.text);
+		Assert.Equal("30+5", ui.str_meter.transform.Find("Text").GetComponent<Text>().text);
+		Assert.Equal(35, ui.str_meter.GetComponent<Slider>().value);
+		Assert.Equal("12", ui.age.text);
+		Assert.Equal("140.0", ui.height.text);
+		Assert.Equal("0", ui.itemCount.text);
+		Assert.Equal("10", ui.carryMaxCount.text);
+		Assert.False(ui.btnAdventure.GetComponent<Button>().enabled);
+		Assert.Equal("Charge", ui.btnAdventure.GetComponent<Animator>().triggers[^1]);
+		Assert.False(ui.btnTop.activeSelf);
+		Assert.Equal("小雪", FileController.Load<SaveData>("PocketGirl").girl.name);
+		Assert.Null(SetUI.Find(Constant.GO_TUTORIAL_SET));
+		Assert.Equal("SP", ADGUnitySDK.AdType);
+	}
+
+	[Fact]
+	public void M1_TutorialSetOnFirstPlayAndAtStep12WhileTheAdventureTutorialRuns()
+	{
+		Scenes.Start();
+		Scenes.GameMain(tutorial: true);
+		Engine.Frame();
+		Assert.Equal(0, SetUI.Find(Constant.GO_TUTORIAL_SET).GetComponent<TutorialManager>().tutorialStoryCount);
+
+		Scenes.Data.saveData.firstFlg = false;
+		Application.LoadLevel("GameMain");
+		Engine.Run(0.1f);
+		Assert.Equal(12, SetUI.Find(Constant.GO_TUTORIAL_SET).GetComponent<TutorialManager>().tutorialStoryCount);
+	}
+
+	[Fact]
+	public void M5_AMonthPassesAndTheYearRolls()
+	{
+		Scenes.Start();
+		GameManager manager = Scenes.GameMain();
+		GameData data = Scenes.Data;
+		data.month = 12;
+		data.week = 4;
+		Engine.Run(0.1f);
+		data.saveData.firstFlg = true;
+		object party = data.saveAdvPartyData.partys[0];
+		manager.PassTime();
+		Engine.Run(1.1f);
+
+		Assert.Equal(1, data.week);
+		Assert.Equal(1, data.month);
+		Assert.Equal(1301, data.year);
+		Assert.Equal("1 3 0 1", Scenes.UI.year.text);
+		Assert.Equal(Constant.WORD_MONTH[0], Scenes.UI.month.text);
+		Assert.Equal(6, data.saveAdvPartyData.partys.Count);
+		Assert.False(data.saveAdvPartyData.partys.Contains(party));
+		SaveData saved = FileController.Load<SaveData>("PocketGirl");
+		Assert.False(saved.firstFlg);
+		Assert.Equal(1, saved.nowMonth);
+		Assert.Equal(13, saved.girl.age);
+	}
+
+	[Fact]
+	public void M5_BirthdayAt14ChangesTheStageByTheHighestStat()
+	{
+		Scenes.Start();
+		GameManager manager = Scenes.GameMain();
+		SaveData.GirlsData girl = Scenes.Data.activeGirl;
+		girl.age = 13;
+		girl.birthMonth = 2;
+		girl.intelligence = 50;
+		Engine.Run(1f);
+		manager.PassTime();
+		Engine.Run(1f);
+
+		Assert.Equal(14, girl.age);
+		Assert.Equal(2, girl.stage_1);
+		Assert.Equal(2, girl.step);
+		Assert.True(Scenes.Data.unlockStageData[0, 1]);
+		Transform charas = GameObject.Find("CharactorSet").transform;
+		Assert.Equal(1, charas.childCount);
+		Assert.Equal("Face/face_2_0", charas.Find("chara/CharactorFace").GetComponent<Image>().sprite.name);
+	}
+}
