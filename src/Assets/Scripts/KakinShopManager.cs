@@ -54,7 +54,7 @@ public class KakinShopManager : MonoBehaviour {
 		public void BuyKakinItem(SaveData.MyItemData itemData){
 				//課金アイテムの種類によって手持ち確認
 				gameData.crystal -= itemData.itemDetail.crystal_price;
-				itemController.LootItemToBag (itemData);
+				itemController.LootItemToBag (new SaveData.MyItemData { itemDetail = itemData.itemDetail });
 				GameObject.FindGameObjectWithTag ("APPC").SendMessage ("SetCrystalToAppc");
 				GameObject.FindGameObjectWithTag ("UI").GetComponent<UIManager> ().crystal.text = gameData.crystal.ToString();
 				gameData.Save ();
