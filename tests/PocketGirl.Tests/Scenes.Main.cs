@@ -12,8 +12,6 @@ public static partial class Scenes
 	public static GameObject AdventureSet() { return Window(Constant.GO_MAIN_ADVENTURE_WINDOW); }
 	public static GameObject AlbumSet() { return Window(Constant.GO_MAIN_ALBUM_WINDOW); }
 	public static GameObject OptionSet() { return Window(Constant.GO_MAIN_OPTION_WINDOW); }
-	public static GameObject ShopSet() { return Window(Constant.GO_MAIN_SHOP_WINDOW); }
-	public static GameObject KakinShopSet() { return Window(Constant.GO_MAIN_KAKINSHOP_WINDOW); }
 	public static GameObject TutorialSet() { GameObject g = Engine.Prefab("TutorialSet"); g.tag = Constant.GO_TUTORIAL; g.AddComponent<TutorialManager>().enabled = false; return g; }
 	public static GameObject EndingSet() { return Engine.Prefab("EndingSet"); }
 	public static GameObject EndingBeforeMonth() { return Engine.Prefab("EndingBeforeMonth"); }
