@@ -17,7 +17,7 @@ public static partial class Scenes
 		serial.ifSerial = Make("ifSerial", serial.transform, null, typeof(InputField)).GetComponent<InputField>();
 		serial.rewardWindowPref = Engine.Prefab("RewardWindow");
 		RewardWindow reward = serial.rewardWindowPref.AddComponent<RewardWindow>();
-		reward.message = Make("message", reward.transform, null, typeof(Text)).GetComponent<Text>();
+		reward.message = Label("message", reward.transform);
 		return window;
 	}
 }

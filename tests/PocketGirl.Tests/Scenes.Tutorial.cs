@@ -48,17 +48,11 @@ public static partial class Scenes
 		Hidden("tutoBattlePad", adventure.transform);
 		foreach (GameObject part in Children(Hidden("adv_filter", adventure.transform), null, "player", "enemy", "arrowSpace", "Slider", "tutoBattlePad")) part.SetActive(false);
 		Hidden("Tutorial_ScheduleAction", t);
-		GameObject[] meters = Children(set, typeof(Slider), "ren", "str", "int", "dex", "apeal", "moral", "fatigue");
-		foreach (GameObject meter in meters)
-		{
-			Make("Fill", Make("Fill Area", meter.transform).transform, null, typeof(Image));
-			Make("Text", meter.transform, null, typeof(Text));
-		}
-		tutorial.ren_meter = meters[0]; tutorial.str_meter = meters[1]; tutorial.int_meter = meters[2]; tutorial.dex_meter = meters[3];
-		tutorial.apeal_meter = meters[4]; tutorial.moral_meter = meters[5]; tutorial.fatigue_meter = meters[6];
-		Text[] texts = Array.ConvertAll(Children(set, typeof(Text), "age", "height", "weight", "bust", "waist", "hip", "itemName", "itemCount"), g => g.GetComponent<Text>());
-		tutorial.age = texts[0]; tutorial.height = texts[1]; tutorial.weight = texts[2]; tutorial.bust = texts[3];
-		tutorial.waist = texts[4]; tutorial.hip = texts[5]; tutorial.itemName = texts[6]; tutorial.itemCount = texts[7];
+		tutorial.ren_meter = Meter("ren_meter", t); tutorial.str_meter = Meter("str_meter", t); tutorial.int_meter = Meter("int_meter", t);
+		tutorial.dex_meter = Meter("dex_meter", t); tutorial.apeal_meter = Meter("apeal_meter", t); tutorial.moral_meter = Meter("moral_meter", t);
+		tutorial.fatigue_meter = Meter("fatigue_meter", t);
+		tutorial.age = Label("age", t); tutorial.height = Label("height", t); tutorial.weight = Label("weight", t); tutorial.bust = Label("bust", t);
+		tutorial.waist = Label("waist", t); tutorial.hip = Label("hip", t); tutorial.itemName = Label("itemName", t); tutorial.itemCount = Label("itemCount", t);
 		return set;
 	}
 
