@@ -54,7 +54,7 @@ public class MainTests
 		Scenes.Data.saveData.firstFlg = false;
 		Application.LoadLevel("GameMain");
 		Engine.Run(0.1f);
-		Assert.Equal(12, SetUI.Find(Constant.GO_TUTORIAL_SET).GetComponent<TutorialManager>().tutorialStoryCount);
+		Assert.Equal(13, SetUI.Find(Constant.GO_TUTORIAL_SET).GetComponent<TutorialManager>().tutorialStoryCount);
 	}
 
 	[Fact]

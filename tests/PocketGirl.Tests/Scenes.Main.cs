@@ -11,8 +11,6 @@ public static partial class Scenes
 	public static GameObject ScheduleSet() { return Window(Constant.GO_MAIN_SCHEDULE_WINDOW); }
 	public static GameObject AdventureSet() { return Window(Constant.GO_MAIN_ADVENTURE_WINDOW); }
 	public static GameObject AlbumSet() { return Window(Constant.GO_MAIN_ALBUM_WINDOW); }
-	public static GameObject OptionSet() { return Window(Constant.GO_MAIN_OPTION_WINDOW); }
-	public static GameObject TutorialSet() { GameObject g = Engine.Prefab("TutorialSet"); g.tag = Constant.GO_TUTORIAL; g.AddComponent<TutorialManager>().enabled = false; return g; }
 	public static GameObject EndingSet() { return Engine.Prefab("EndingSet"); }
 	public static GameObject EndingBeforeMonth() { return Engine.Prefab("EndingBeforeMonth"); }
 
@@ -72,7 +70,7 @@ public static partial class Scenes
 		ui.underPanel = Make("underPanel", s, null, typeof(Animator)); ui.upperRight = Make("upperRight", s, null, typeof(Animator));
 		ui.upperPipe = Make("upperPipe", s, null, typeof(Animator)); ui.upperLeft = Make("upperLeft", s, null, typeof(Animator));
 		ui.centerLeft = Make("centerLeft", s, null, typeof(Animator));
-		ui.btnTop = Make("btnTop", s);
+		ui.btnTop = Make("TopButton", Make("BOTTOMUI", s).transform, null, typeof(Button));
 		ui.btnAdventure = Make("btnAdventure", s, null, typeof(Animator), typeof(Button));
 		ui.btnAdvTime = Label("btnAdvTime", ui.btnAdventure.transform);
 		ui.reviewBtnSet = Make("reviewBtnSet", s);

@@ -56,6 +56,16 @@ public static partial class Scenes
 		return set;
 	}
 
+	/// <summary>A first play in "GameMain", with the schedule tabs the tutorial hides and shows ("buttons"):
+	/// the tutorial set at step 0.</summary>
+	public static TutorialManager FirstPlay()
+	{
+		GameMain(tutorial: true);
+		Children(Make("buttons", UI.ScheduleSet.transform), null, "btn_baito", "btn_naraigoto", "btn_kyuuka");
+		Engine.Frame();
+		return GameObject.FindGameObjectWithTag(Constant.GO_TUTORIAL).GetComponent<TutorialManager>();
+	}
+
 	static GameObject Hidden(string name, Transform parent)
 	{
 		GameObject g = Make(name, parent);
