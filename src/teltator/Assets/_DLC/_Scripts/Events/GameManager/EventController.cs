@@ -140,6 +140,7 @@ public class EventController : MonoBehaviour {
         }
         else
         {
+            birthEventFlg = false;
             SmallEvent();
         }
     }
@@ -220,7 +221,7 @@ public class EventController : MonoBehaviour {
         foreach(ScheduleDatas.Param schedule in selectedSchedule)
         {
             type.Add(schedule.name);
-            if(schedule.actionPlace==9||schedule.actionPlace==9||schedule.actionPlace==12)
+            if(schedule.actionPlace==8||schedule.actionPlace==9||schedule.actionPlace==12)
             {
                 type.Add("城");
             }

@@ -56,6 +56,7 @@ public class PreEventManager : MonoBehaviour {
 
     public void PreEventNoSelectAlert()
     {
+        eventparam = null;
         GameObject obj = Instantiate(preEventgAlert) as GameObject;
         obj.transform.SetParent(GameObject.Find(Constant.GO_UI_POPUP_PLACE).transform);
         obj.transform.localPosition = Vector3.zero;
