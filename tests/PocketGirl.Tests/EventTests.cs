@@ -13,7 +13,9 @@ public class EventTests
 	static EventController Start(int month, int age = 13, int birthMonth = 5, int hart = 100, int seed = 1)
 	{
 		Scenes.Start(seed);
-		EventController events = Scenes.Events();
+		Scenes.GameMain();
+		Engine.Run(0.1f);
+		EventController events = GameObject.Find("GameManager").GetComponent<EventController>();
 		Scenes.Data.month = month;
 		Girl.age = age;
 		Girl.birthMonth = birthMonth;
@@ -43,6 +45,7 @@ public class EventTests
 		events.JudgeEvent();
 		Assert.Equal(4, Scenes.Data.month);
 		Object.Destroy(tutorial);
+		Engine.Frame();
 
 		Scenes.Data.month = 12;
 		events.JudgeEvent();

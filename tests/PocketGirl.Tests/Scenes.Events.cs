@@ -7,16 +7,12 @@ public static partial class Scenes
 {
 	public static EventData EventSheet { get { return Resources.Load<EventData>("Data/EventData"); } }
 
-	/// <summary>"GameMain" with the event sheet and windows on the GameManager's EventController, after its first frame.</summary>
-	public static EventController Events()
+	/// <summary>GameManager's EventController: the event sheet, the event window and the special-ending list.</summary>
+	public static void EventWindows(EventController events)
 	{
-		GameMain();
-		EventController events = GameObject.Find("GameManager").GetComponent<EventController>();
 		events.eventData = EventSheet;
 		events.eventSet = EventSet();
 		events.preEndingEventSet = PreEndingEventSet();
-		Engine.Frame();
-		return events;
 	}
 
 	/// <summary>Pages through the message box shown: each page typed out, then tapped.</summary>
@@ -29,17 +25,12 @@ public static partial class Scenes
 		}
 	}
 
-	public static Text TextChild(GameObject parent, string name = "Text")
-	{
-		return Make(name, parent.transform, null, typeof(Text)).GetComponent<Text>();
-	}
-
 	/// <summary>A message box typing page by page (Typewriter), named "messageBox".</summary>
 	public static GameObject MessageBox(Transform parent)
 	{
 		GameObject box = Make("messageBox", parent);
 		Typewriter typewriter = box.AddComponent<Typewriter>();
-		typewriter.text = TextChild(box);
+		typewriter.text = Label("Text", box.transform);
 		typewriter.msgArrow = Make("msgArrow", box.transform, null, typeof(Image));
 		typewriter.stringTime = 0.02f;
 		return box;
@@ -60,7 +51,7 @@ public static partial class Scenes
 		for (int n = 1; n <= 5; n++)
 		{
 			GameObject button = Make("choices_" + n, manager.choicesSet.transform);
-			TextChild(button, "choices_" + n + "_txt");
+			Label("choices_" + n + "_txt", button.transform);
 			typeof(EventChoices).GetField("choices_" + n).SetValue(choices, button);
 		}
 		manager.danceSet = DanceSet();
@@ -114,9 +105,9 @@ public static partial class Scenes
 		manager.presentItemList = manager.presentGoldList = Engine.Prefab("presentList");
 		manager.presentItemList.AddComponent<PresentProcess>();
 		Make("icon", manager.presentItemList.transform, null, typeof(Image));
-		TextChild(manager.presentItemList, "itemName");
+		Label("itemName", manager.presentItemList.transform);
 		manager.presentAlert = Engine.Prefab("PresentAlert");
-		manager.presentAlert.AddComponent<PresentAlert>().text = TextChild(manager.presentAlert);
+		manager.presentAlert.AddComponent<PresentAlert>().text = Label("Text", manager.presentAlert.transform);
 		return birth;
 	}
 
@@ -127,9 +118,9 @@ public static partial class Scenes
 		PreEventManager manager = list.AddComponent<PreEventManager>();
 		manager.scrollBase = Make("scrollBase", list.transform);
 		manager.preEventList = Engine.Prefab("preEventList");
-		manager.preEventList.AddComponent<PreEventProcess>().preEventText = TextChild(manager.preEventList);
+		manager.preEventList.AddComponent<PreEventProcess>().preEventText = Label("Text", manager.preEventList.transform);
 		manager.preEventgAlert = Engine.Prefab("PreEventAlert");
-		manager.preEventgAlert.AddComponent<PreEventAlert>().text = TextChild(manager.preEventgAlert);
+		manager.preEventgAlert.AddComponent<PreEventAlert>().text = Label("Text", manager.preEventgAlert.transform);
 		return list;
 	}
 
@@ -139,7 +130,7 @@ public static partial class Scenes
 		GameObject banner = Engine.Prefab("EndingBeforeMonth");
 		BeforeEndingManager manager = banner.AddComponent<BeforeEndingManager>();
 		manager.img = Make("img", banner.transform, null, typeof(Image)).GetComponent<Image>();
-		manager.text = TextChild(banner);
+		manager.text = Label("Text", banner.transform);
 		return banner;
 	}
 
@@ -152,7 +143,7 @@ public static partial class Scenes
 		manager.eventData = EventSheet;
 		manager.scrollBase = Make("scrollBase", debug.eventDebug.transform);
 		manager.eventButton = Engine.Prefab("EventButton");
-		manager.eventButton.AddComponent<EventButton>().text = TextChild(manager.eventButton);
+		manager.eventButton.AddComponent<EventButton>().text = Label("Text", manager.eventButton.transform);
 		return debug;
 	}
 }

@@ -12,7 +12,6 @@ public static partial class Scenes
 	public static GameObject AdventureSet() { return Window(Constant.GO_MAIN_ADVENTURE_WINDOW); }
 	public static GameObject AlbumSet() { return Window(Constant.GO_MAIN_ALBUM_WINDOW); }
 	public static GameObject EndingSet() { return Engine.Prefab("EndingSet"); }
-	public static GameObject EndingBeforeMonth() { return Engine.Prefab("EndingBeforeMonth"); }
 
 	/// <summary>A new game (GameData.New(), girl "小雪") in the "GameMain" scene. tutorial false: first play and the
 	/// adventure tutorial are done. Change GameData before the first Engine.Frame (Start reads it).</summary>
@@ -43,6 +42,7 @@ public static partial class Scenes
 		Make("ui_popup_place", canvas);
 		Make("ISManager", null, "ISManager", typeof(InterstatialManager));
 		Make("ADGManager", null, null, typeof(ADGManager));
+		Make("Main Camera", null, "MainCamera", typeof(Camera));
 
 		GameObject set = Make(Constant.SET_UI, canvas, Constant.GO_UI);
 		set.SetActive(false);
@@ -88,7 +88,7 @@ public static partial class Scenes
 		GameObject managerObj = Make(Constant.GO_GAME_MANAGER, null, Constant.GO_GAME_MANAGER);
 		managerObj.SetActive(false);
 		GameManager manager = managerObj.AddComponent<GameManager>();
-		managerObj.AddComponent<EventController>();
+		EventWindows(managerObj.AddComponent<EventController>());
 		managerObj.AddComponent<AdventureParty>().advPtData = Resources.Load<AdvPartyData>("Data/AdvPartyData");
 		manager.tutorialSet = TutorialSet();
 		manager.endingSet = EndingSet();
@@ -123,7 +123,7 @@ public static partial class Scenes
 		tap.faceData = Resources.Load<CharaFaceData>("Data/CharaFaceData");
 		tap.charactorBaseBody = Make("CharactorBody", c, null, typeof(Image)).GetComponent<Image>();
 		tap.charactorBaseFace = Make("CharactorFace", c, null, typeof(Image)).GetComponent<Image>();
-		tap.anyButton = new[] { "headTap", "Bustap", "otherTap" }.Select(n => Make(n, c, null, typeof(Button)).GetComponent<Button>()).ToArray();
+		tap.anyButton = new[] { "headTap", "Bustap", "Otherap", "Otherap2" }.Select(n => Make(n, c, null, typeof(Button)).GetComponent<Button>()).ToArray();
 		tap.charaMessagePref = Engine.Prefab("MessageSet");
 		Make("msgBg", tap.charaMessagePref.transform, null, typeof(Image));
 		Label("msgText", tap.charaMessagePref.transform);
