@@ -129,7 +129,7 @@ public class Constant : MonoBehaviour {
 	/// <summary>
 	/// エンディングの数
 	/// </summary>
-	public static int ENDING_NUM = 24;
+	public static int ENDING_NUM = 23;
 	/// <summary>
 	/// 特殊エンディングのイベント種別
 	/// </summary>
