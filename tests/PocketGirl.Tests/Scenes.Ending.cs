@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	/// <summary>GameManager's endingSet: the ending window (popup, ending, white, the brother).</summary>
+	public static GameObject EndingSet()
+	{
+		GameObject set = Engine.Prefab("EndingSet");
+		EndingManager manager = set.AddComponent<EndingManager>();
+		manager.endingData = Resources.Load<EndingData>("Data/EndingData");
+		manager.endingPopup = Make("endingPopup", set.transform);
+		manager.endingPopupText = Make("endingPopupText", manager.endingPopup.transform, null, typeof(Text)).GetComponent<Text>();
+		manager.ending = Make("ending", set.transform);
+		manager.endingBg = Make("endingBg", manager.ending.transform, null, typeof(Image)).GetComponent<Image>();
+		manager.messageBox = Make("messageBox", manager.ending.transform, null, typeof(Button), typeof(EndingTypeWriter));
+		EndingTypeWriter writer = manager.messageBox.GetComponent<EndingTypeWriter>();
+		writer.text = Make("message", manager.messageBox.transform, null, typeof(Text)).GetComponent<Text>();
+		writer.stringTime = 0.05f;
+		Make("endText", manager.messageBox.transform, null, typeof(Text)).SetActive(false);
+		manager.white = Make("white", set.transform, null, typeof(Image));
+		manager.white.SetActive(false);
+		manager.broth = Make("broth", set.transform);
+		manager.broth.SetActive(false);
+		manager.brothMessageBox = Make("brothMessageBox", manager.broth.transform, null, typeof(EndingBrothTypeWriter));
+		EndingBrothTypeWriter brothWriter = manager.brothMessageBox.GetComponent<EndingBrothTypeWriter>();
+		brothWriter.text = Make("message", manager.brothMessageBox.transform, null, typeof(Text)).GetComponent<Text>();
+		brothWriter.stringTime = 0.05f;
+		return set;
+	}
+
+	/// <summary>The ending window as GameManager opens it, for a girl named 小花 set up by the test.</summary>
+	public static EndingManager Ending(Action<SaveData.GirlsData> setGirl)
+	{
+		Program.Persistent();
+		Data.New();
+		Data.activeGirl.name = "小花";
+		setGirl(Data.activeGirl);
+		Make("ui_popup_place");
+		EndingManager ending = ((GameObject)UnityEngine.Object.Instantiate(EndingSet())).GetComponent<EndingManager>();
+		Engine.Frame();
+		return ending;
+	}
+
+	/// <summary>Taps a message box (its Button calls PushMsgBox) once per line, after the line is typed.</summary>
+	public static void ReadMessages(GameObject box, int lines)
+	{
+		for (int i = 0; i < lines; i++)
+		{
+			Engine.Run(1f);
+			box.SendMessage("PushMsgBox");
+		}
+	}
+}
