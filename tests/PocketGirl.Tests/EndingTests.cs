@@ -10,13 +10,20 @@ public class EndingTests
 	public void N1_EndingUnlocksItAndTheNextGirlIsNamed()
 	{
 		Scenes.Start();
-		EndingManager ending = Scenes.Ending(girl => girl.renown = 1000);
+		SaveData.MyItemData sword = new SaveData.MyItemData { itemNo = 5, equiped = true, itemDetail = Resources.Load<ItemData>("Data/ItemData").sheets[0].list[0] };
+		EndingManager ending = Scenes.Ending(girl =>
+		{
+			girl.renown = 1000;
+			girl.equipItemNo = 5;
+			Scenes.Data.itemList.Add(sword);
+		});
 		GameData data = Scenes.Data;
 		SaveData.GirlsData girl = data.activeGirl;
+		Assert.Equal("ui_popup_place", ending.transform.parent.name);
 		Assert.Equal("ENDING", Program.Bgm());
 		Assert.Equal("Ending/ending_17", ending.endingBg.sprite.name);
 		Engine.Run(1f);
-		Assert.Equal("小花长大了。", Child(ending.messageBox, "message").text);
+		Assert.Equal("小雪长大了。", Child(ending.messageBox, "message").text);
 
 		Scenes.ReadMessages(ending.messageBox, 2);
 		Assert.Equal("女王", Child(ending.messageBox, "endText").text);
@@ -34,6 +41,8 @@ public class EndingTests
 		Assert.True(data.unlockEndingData[17]);
 		Assert.True(girl.endFlg);
 		Assert.Equal(17, girl.ending);
+		Assert.Equal(0, girl.equipItemNo);
+		Assert.False(sword.equiped);
 		Assert.Equal(2, data.girlAryData.Count);
 		Assert.Same(data.activeGirl, data.girlAryData[1]);
 		Assert.False(data.activeGirl.endFlg);
@@ -76,7 +85,7 @@ public class EndingTests
 		EndingManager ending = Scenes.Ending(girl => girl.specialEnding = 2);
 		Assert.True(ending.endingPopup.activeSelf);
 		Assert.False(ending.ending.activeSelf);
-		Assert.Equal("小花想成为魔王。要让她走这条路吗？", ending.endingPopupText.text);
+		Assert.Equal("小雪想成为魔王。要让她走这条路吗？", ending.endingPopupText.text);
 
 		if (take) ending.SelectOk(); else ending.SelectNo();
 		Assert.False(ending.endingPopup.activeSelf);

@@ -30,17 +30,17 @@ public static partial class Scenes
 		return set;
 	}
 
-	/// <summary>The ending window as GameManager opens it, for a girl named 小花 set up by the test.</summary>
+	/// <summary>GameMain with the girl set up by the test turning 22 next month: PassTime opens the ending.</summary>
 	public static EndingManager Ending(Action<SaveData.GirlsData> setGirl)
 	{
-		Program.Persistent();
-		Data.New();
-		Data.activeGirl.name = "小花";
+		GameManager manager = GameMain();
+		Data.activeGirl.age = Constant.AGE_21;
+		Data.activeGirl.birthMonth = Data.month + 1;
 		setGirl(Data.activeGirl);
-		Make("ui_popup_place");
-		EndingManager ending = ((GameObject)UnityEngine.Object.Instantiate(EndingSet())).GetComponent<EndingManager>();
+		Engine.Run(1f);
+		manager.PassTime();
 		Engine.Frame();
-		return ending;
+		return GameObject.Find("EndingWindow").GetComponent<EndingManager>();
 	}
 
 	/// <summary>Taps a message box (its Button calls PushMsgBox) once per line, after the line is typed.</summary>
