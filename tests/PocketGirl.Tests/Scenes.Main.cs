@@ -10,8 +10,6 @@ public static partial class Scenes
 	// The window prefabs UIManager and GameManager instantiate; each area's helper replaces its own line with the real builder.
 	public static GameObject ScheduleSet() { return Window(Constant.GO_MAIN_SCHEDULE_WINDOW); }
 	public static GameObject AdventureSet() { return Window(Constant.GO_MAIN_ADVENTURE_WINDOW); }
-	public static GameObject AlbumSet() { return Window(Constant.GO_MAIN_ALBUM_WINDOW); }
-	public static GameObject EndingSet() { return Engine.Prefab("EndingSet"); }
 
 	/// <summary>A new game (GameData.New(), girl "小雪") in the "GameMain" scene. tutorial false: first play and the
 	/// adventure tutorial are done. Change GameData before the first Engine.Frame (Start reads it).</summary>
