@@ -20,7 +20,7 @@ public static partial class Scenes
 		AlbumStageSet stage = AlbumPage<AlbumStageSet>("stageBtnBase");
 		stage.btnPrev = Make("btnPrev", stage.transform);
 		stage.btnNext = Make("btnNext", stage.transform);
-		stage.lblAge = Make("lblAge", stage.transform, null, typeof(Text)).GetComponent<Text>();
+		stage.lblAge = Label("lblAge", stage.transform);
 		stage.albStageButon = AlbumCard<AlbumButtonStage>();
 		AlbumDetail detail = Engine.Prefab("AlbumDetail").AddComponent<AlbumDetail>();
 		detail.charaBaseTransform = Make("charaBase", detail.transform).transform;
@@ -39,12 +39,12 @@ public static partial class Scenes
 		AlbumEndingSet ending = AlbumPage<AlbumEndingSet>("endingBtnBase");
 		ending.btnPrev = Make("btnPrev", ending.transform);
 		ending.btnNext = Make("btnNext", ending.transform);
-		ending.lblComp = Make("lblComp", ending.transform, null, typeof(Text)).GetComponent<Text>();
+		ending.lblComp = Label("lblComp", ending.transform);
 		ending.cardBackSprite = new Sprite { name = "card_back" };
 		ending.albEndingButon = AlbumCard<AlbumButtonEnding>();
 		AlbumEndingDetail endingDetail = Engine.Prefab("AlbumEndingDetail").AddComponent<AlbumEndingDetail>();
 		endingDetail.spriteEnding = Make("spriteEnding", endingDetail.transform, null, typeof(Image)).GetComponent<Image>();
-		endingDetail.title = Make("title", endingDetail.transform, null, typeof(Text)).GetComponent<Text>();
+		endingDetail.title = Label("title", endingDetail.transform);
 		ending.endingDetailWindow = endingDetail.gameObject;
 		album.endingSetPref = ending.gameObject;
 
@@ -52,13 +52,13 @@ public static partial class Scenes
 		items.itemData = Resources.Load<ItemData>("Data/ItemData");
 		items.btnPrev = Make("btnPrev", items.transform);
 		items.btnNext = Make("btnNext", items.transform);
-		items.lblComp = Make("lblComp", items.transform, null, typeof(Text)).GetComponent<Text>();
+		items.lblComp = Label("lblComp", items.transform);
 		items.cardBackSprite = ending.cardBackSprite;
 		items.albItemButon = AlbumCard<AlbumButtonItem>();
 		AlbumItemDetail itemDetail = Engine.Prefab("AlbumItemDetail").AddComponent<AlbumItemDetail>();
 		itemDetail.itemImg = Make("itemImg", itemDetail.transform, null, typeof(Image)).GetComponent<Image>();
-		itemDetail.nameTxt = Make("nameTxt", itemDetail.transform, null, typeof(Text)).GetComponent<Text>();
-		itemDetail.itemTxt = Make("itemTxt", itemDetail.transform, null, typeof(Text)).GetComponent<Text>();
+		itemDetail.nameTxt = Label("nameTxt", itemDetail.transform);
+		itemDetail.itemTxt = Label("itemTxt", itemDetail.transform);
 		items.itemDetailWindow = itemDetail.gameObject;
 		album.itemsSetPref = items.gameObject;
 		return set;

@@ -11,12 +11,12 @@ public static partial class Scenes
 		EndingManager manager = set.AddComponent<EndingManager>();
 		manager.endingData = Resources.Load<EndingData>("Data/EndingData");
 		manager.endingPopup = Make("endingPopup", set.transform);
-		manager.endingPopupText = Make("endingPopupText", manager.endingPopup.transform, null, typeof(Text)).GetComponent<Text>();
+		manager.endingPopupText = Label("endingPopupText", manager.endingPopup.transform);
 		manager.ending = Make("ending", set.transform);
 		manager.endingBg = Make("endingBg", manager.ending.transform, null, typeof(Image)).GetComponent<Image>();
 		manager.messageBox = Make("messageBox", manager.ending.transform, null, typeof(Button), typeof(EndingTypeWriter));
 		EndingTypeWriter writer = manager.messageBox.GetComponent<EndingTypeWriter>();
-		writer.text = Make("message", manager.messageBox.transform, null, typeof(Text)).GetComponent<Text>();
+		writer.text = Label("message", manager.messageBox.transform);
 		writer.stringTime = 0.05f;
 		Make("endText", manager.messageBox.transform, null, typeof(Text)).SetActive(false);
 		manager.white = Make("white", set.transform, null, typeof(Image));
@@ -25,7 +25,7 @@ public static partial class Scenes
 		manager.broth.SetActive(false);
 		manager.brothMessageBox = Make("brothMessageBox", manager.broth.transform, null, typeof(EndingBrothTypeWriter));
 		EndingBrothTypeWriter brothWriter = manager.brothMessageBox.GetComponent<EndingBrothTypeWriter>();
-		brothWriter.text = Make("message", manager.brothMessageBox.transform, null, typeof(Text)).GetComponent<Text>();
+		brothWriter.text = Label("message", manager.brothMessageBox.transform);
 		brothWriter.stringTime = 0.05f;
 		return set;
 	}
