@@ -653,6 +653,7 @@ public class UIManager: MonoBehaviour {
 			hash.Add("islocal", true);
 			hash.Add("easetype", iTween.EaseType.easeInOutQuint);
 			iTween.MoveTo(statusWindow, hash);
+			statusView = false;
 		}
 	}
 	// シャッターを消す
