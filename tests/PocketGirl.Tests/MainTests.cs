@@ -105,4 +105,101 @@ public class MainTests
 		Assert.Equal(1, charas.childCount);
 		Assert.Equal("Face/face_2_0", charas.Find("chara/CharactorFace").GetComponent<Image>().sprite.name);
 	}
+
+	[Fact]
+	public void M2_MenuButtonsOpenTheirWindowAndTheSameButtonClosesIt()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		Engine.Run(0.5f);
+		UIManager ui = Scenes.UI;
+		Transform windows = ui.windowPlaceTransform;
+		var menus = new (Action click, string window)[] {
+			(ui.Click_Menu1, Constant.GO_MAIN_SCHEDULE_WINDOW), (ui.Click_Menu2, Constant.GO_MAIN_ADVENTURE_WINDOW),
+			(ui.Click_Menu4, Constant.GO_MAIN_ALBUM_WINDOW), (ui.Click_Menu5, Constant.GO_MAIN_OPTION_WINDOW),
+			(ui.Click_Menu6, Constant.GO_MAIN_ITEM_WINDOW), (ui.Click_Menu7, Constant.GO_MAIN_SHOP_WINDOW),
+			(ui.Click_Menu8, Constant.GO_MAIN_KAKINSHOP_WINDOW) };
+		foreach (var (click, window) in menus)
+		{
+			click();
+			Engine.Run(0.3f);
+			Assert.Equal(0, GameObject.Find("Canvas/shutter_place/Shutter").transform.localPosition.y);
+			Engine.Run(0.6f);
+			Assert.Equal(window, ((Transform)Assert.Single(windows)).name);
+			Assert.True(ui.btnTop.activeSelf);
+			Assert.Null(GameObject.Find("Shutter"));
+		}
+		Assert.Contains("underPanelAnimation", ui.underPanel.GetComponent<Animator>().triggers);
+
+		ui.Click_Menu8();
+		ui.Click_Menu1();
+		Engine.Run(1f);
+		Assert.Empty(windows);
+		Assert.False(ui.btnTop.activeSelf);
+
+		ui.Click_Menu1();
+		Engine.Run(1f);
+		ui.Click_Top();
+		Engine.Run(1f);
+		Assert.Empty(windows);
+		Assert.False(ui.btnTop.activeSelf);
+
+		ui.Click_Menu1();
+		Engine.Run(1f);
+		ui.Click_Background();
+		Engine.Frame();
+		Assert.Empty(windows);
+	}
+
+	[Fact]
+	public void M3_StatusPanelSlidesInAndOutAndOpensAtOnceAfterAMenuClosedIt()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		Engine.Run(0.5f);
+		UIManager ui = Scenes.UI;
+		Transform status = ui.statusWindow.transform;
+		ui.ToggleStatus();
+		Engine.Run(0.7f);
+		Assert.Equal(0, status.localPosition.y);
+		ui.ToggleStatus();
+		Engine.Run(0.7f);
+		Assert.Equal(287, status.localPosition.y);
+
+		ui.ToggleStatus();
+		Engine.Run(0.7f);
+		ui.Click_Menu1();
+		Engine.Run(1f);
+		Assert.Equal(287, status.localPosition.y);
+		ui.ToggleStatus();
+		Engine.Run(0.7f);
+		Assert.Equal(0, status.localPosition.y);
+	}
+
+	[Fact]
+	public void M3_StatusWindowShowsTheStatsAndAMenuClosesIt()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		SaveData.GirlsData girl = Scenes.Data.activeGirl;
+		girl.renown = -20;
+		Engine.Run(0.5f);
+		UIManager ui = Scenes.UI;
+		Transform window = UnityEngine.Object.Instantiate(ui.StatusSet, ui.windowPlaceTransform).transform;
+		Engine.Run(0.5f);
+		Assert.Equal(Constant.GO_MAIN_STATUS_WINDOW, window.name);
+		Assert.Equal("小雪", window.Find("name/num").GetComponent<Text>().text);
+		Assert.Equal("12", window.Find("age/num").GetComponent<Text>().text);
+		Assert.Equal("B:50/W:45/H:50", window.Find("threeSize/num").GetComponent<Text>().text);
+		Assert.Equal("-20", window.Find("renown/num").GetComponent<Text>().text);
+		Assert.Equal("bar_minus", window.Find("renown/slider/Fill Area/Fill").GetComponent<Image>().sprite.name);
+		Assert.Equal(20, window.Find("renown/slider").GetComponent<Slider>().value);
+		girl.strength = 35;
+		Engine.Run(1f);
+		Assert.Equal("35", window.Find("str/num").GetComponent<Text>().text);
+
+		ui.Click_Menu4();
+		Engine.Run(1f);
+		Assert.Null(GameObject.Find(Constant.GO_MAIN_STATUS_WINDOW));
+	}
 }

@@ -133,6 +133,8 @@ public static partial class Scenes
 	{
 		GameObject set = Engine.Prefab("StatusSet");
 		StatusWindowManager status = set.AddComponent<StatusWindowManager>();
+		status.bar_plus = Resources.Load<Sprite>("bar_plus");
+		status.bar_minus = Resources.Load<Sprite>("bar_minus");
 		Func<string, bool, GameObject> row = (name, slider) =>
 		{
 			GameObject r = Make(name, set.transform);
