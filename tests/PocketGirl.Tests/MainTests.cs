@@ -202,4 +202,91 @@ public class MainTests
 		Engine.Run(1f);
 		Assert.Null(GameObject.Find(Constant.GO_MAIN_STATUS_WINDOW));
 	}
+
+	static CharactorTap Girl { get { return GameObject.Find("chara").GetComponent<CharactorTap>(); } }
+
+	static string Face { get { return Girl.charactorBaseFace.sprite.name; } }
+
+	static string Bubble { get { GameObject message = GameObject.Find("MessageSet"); return message ? message.transform.Find("msgText").GetComponent<Text>().text : null; } }
+
+	[Fact]
+	public void M4_TappingTheGirlChangesHerFaceAndSaysHerLineForTheStepAndPlace()
+	{
+		Scenes.Start();
+		Scenes.GameMain(tutorial: true);
+		Scenes.Data.saveData.firstFlg = false;
+		Scenes.Data.activeGirl.step = 3;
+		Engine.Run(1f);
+		Assert.Equal("Face/face_3_0", Face);
+		Girl.TapOther();
+		Girl.TapHead();
+		Engine.Run(1f);
+		Assert.Equal("Face/face_3_2", Face);
+		Assert.Equal("嗯？怎么了？", Bubble);
+		Assert.Equal(0, Scenes.Data.activeGirl.hart);
+		Engine.Run(2.6f);
+		Assert.Equal("Face/face_3_0", Face);
+		Assert.Null(Bubble);
+		Scenes.Data.activeGirl.fatigue = 800;
+		Engine.Run(1f);
+		Girl.TapBust();
+		Engine.Run(1f);
+		Assert.Equal("Face/face_3_4", Face);
+		Assert.Equal("讨厌！不许碰那里！", Bubble);
+		Engine.Run(2.5f);
+		Assert.Equal("Face/face_3_5", Face);
+		Engine.Run(60f);
+		Assert.Equal("Face/face_3_5", Face);
+	}
+
+	[Fact]
+	public void M4_HeadTapsMayRaiseHartAndBustTapsLowerItWithinZeroTo100AndSaveIt()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		SaveData.GirlsData girl = Scenes.Data.activeGirl;
+		Engine.Run(1f);
+		for (int i = 0; i < 20 && girl.hart == 0; i++) { Girl.TapHead(); Engine.Run(4.1f); }
+		Assert.Equal(1, girl.hart);
+		Assert.Equal("1", Scenes.UI.hartMeter.transform.Find("hartText").GetComponent<Text>().text);
+		Assert.Equal(1, FileController.Load<SaveData>("PocketGirl").girl.hart);
+		for (int i = 0; i < 20 && girl.hart == 1; i++) { Girl.TapBust(); Engine.Run(4.1f); }
+		Assert.Equal(0, girl.hart);
+		girl.hart = 100;
+		Scenes.UI.ActionAddHart(1);
+		Assert.Equal(100, girl.hart);
+	}
+
+	[Fact]
+	public void M4_OutsideTheTutorialSheChangesFaceAndSpeaksByHerselfWithin50Seconds()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		Engine.Run(1f);
+		for (int i = 0; i < 50 && Bubble == null; i++) Engine.Run(1f);
+		Assert.Equal("Face/face_0_3", Face);
+		Assert.Equal("今天也要加油哦！", Bubble);
+	}
+
+	[Fact]
+	public void M6_AdventureButtonChargesWithItsCountdownThenIsEnabled()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		GameData data = Scenes.Data;
+		data.advLastDate = DateTime.Now.AddSeconds(-100.5);
+		Engine.Run(1f);
+		UIManager ui = Scenes.UI;
+		Assert.False(ui.btnAdventure.GetComponent<Button>().enabled);
+		Assert.True(ui.btnAdvTime.enabled);
+		Assert.Equal("5 8   1 9", ui.btnAdvTime.text);
+
+		data.advAvailableFlg = false;
+		data.advLastDate = DateTime.Now.AddSeconds(-Constant.ADV_CHARGE_TIME);
+		Engine.Frame();
+		Assert.True(data.advAvailableFlg);
+		Assert.True(ui.btnAdventure.GetComponent<Button>().enabled);
+		Assert.False(ui.btnAdvTime.enabled);
+		Assert.Equal("Normal", ui.btnAdventure.GetComponent<Animator>().triggers[^1]);
+	}
 }
