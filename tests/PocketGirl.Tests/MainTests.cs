@@ -289,4 +289,111 @@ public class MainTests
 		Assert.False(ui.btnAdvTime.enabled);
 		Assert.Equal("Normal", ui.btnAdventure.GetComponent<Animator>().triggers[^1]);
 	}
+
+	[Fact]
+	public void M5_BannerTheMonthBeforeHerLastBirthdayAndTheEndingAt22()
+	{
+		Scenes.Start();
+		GameManager manager = Scenes.GameMain();
+		SaveData.GirlsData girl = Scenes.Data.activeGirl;
+		girl.age = 21;
+		girl.birthMonth = 3;
+		Engine.Run(1f);
+		manager.PassTime();
+		Engine.Run(1f);
+		Assert.NotNull(GameObject.Find("Canvas/ui_popup_place/EndingBeforeMonth(Clone)"));
+		Assert.Null(GameObject.Find("EndingSet(Clone)"));
+		manager.PassTime();
+		Engine.Run(1f);
+		Assert.Equal(22, girl.age);
+		Assert.NotNull(GameObject.Find("EndingSet(Clone)"));
+	}
+
+	[Fact]
+	public void M7_ReviewPromptTheMonthAfterHerBirthdayFrom14AndReviewNow()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		GameData data = Scenes.Data;
+		data.activeGirl.age = 14;
+		data.month = 2;
+		Engine.Frame();
+		UIManager ui = Scenes.UI;
+		Assert.True(ui.reviewBtnSet.activeSelf);
+		ReviewWindow review = GameObject.Find("Canvas/ui_popup_place/ReviewWindow").GetComponent<ReviewWindow>();
+		Assert.Contains("OpenURL " + Constant.REVIEW_URL_ANDROID, Scenes.Logged(review.SelectNowReview));
+		Engine.Run(1.5f);
+		Assert.Equal(5, data.crystal);
+		Assert.Equal(5, FileController.Load<SaveCrystalData>("PocketGirlCrystal").GetCrystal());
+		Assert.True(FileController.Load<SaveSystemData>("PocketGirlSystem").GetReviewFlg());
+		Assert.False(ui.reviewBtnSet.transform.Find("ReviewInfo").gameObject.activeSelf);
+		Assert.Null(GameObject.Find("ReviewWindow"));
+		ui.CheckReViewSet();
+		Engine.Frame();
+		Assert.Null(GameObject.Find("ReviewWindow"));
+	}
+
+	[Fact]
+	public void M7_ReviewLaterClosesAndNeverSetsTheFlag()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		Scenes.Data.activeGirl.age = 14;
+		Engine.Frame();
+		UIManager ui = Scenes.UI;
+		Assert.Null(GameObject.Find("ReviewWindow"));
+		ui.SelectReviewBtn();
+		GameObject.Find("ReviewWindow").GetComponent<ReviewWindow>().SelectAfterReview();
+		Engine.Frame();
+		Assert.Null(GameObject.Find("ReviewWindow"));
+		Assert.False(Scenes.Data.systemData.GetReviewFlg());
+		ui.SelectReviewBtn();
+		GameObject.Find("ReviewWindow").GetComponent<ReviewWindow>().SelectNoReview();
+		Engine.Frame();
+		Assert.Null(GameObject.Find("ReviewWindow"));
+		Assert.True(FileController.Load<SaveSystemData>("PocketGirlSystem").GetReviewFlg());
+		Assert.Equal(0, Scenes.Data.crystal);
+	}
+
+	[Fact]
+	public void M8_ShareSendsSizesAndCompletionRatesAndGivesOneCrystalADay()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		GameData data = Scenes.Data;
+		for (int i = 0; i < 33; i++) data.itemCompAry[i] = true;
+		data.unlockEndingData[0] = true;
+		Engine.Frame();
+		TwitterButton share = UnityEngine.Object.FindObjectOfType<TwitterButton>();
+		Assert.True(share.shareCrystalImgObj.activeSelf);
+		string log = Scenes.Logged(share.Click_Share);
+		Assert.Contains("育成中 小雪 |B:50.0cm W:45.0cm H:50.0cm | 结局达成率 5%  道具收集率 33%  #炼金少女 ", log);
+		Assert.Contains(Application.persistentDataPath + "/image.png", log);
+		Assert.Equal(1, data.crystal);
+		Assert.Equal(1, FileController.Load<SaveCrystalData>("PocketGirlCrystal").GetCrystal());
+		Assert.Equal(DateTime.Today, FileController.Load<SaveData>("PocketGirl").lastShareCrystalDay.Date);
+		Assert.False(share.shareCrystalImgObj.activeSelf);
+		share.Click_Share();
+		Assert.Equal(1, data.crystal);
+	}
+
+	[Fact]
+	public void M9_ToastFadesInAndOutUnderThePopupPlaceAndRemovesItself()
+	{
+		Scenes.Start();
+		GameManager manager = Scenes.GameMain();
+		Engine.Frame();
+		manager.ShowToast("获得了道具");
+		Engine.Run(0.5f);
+		GameObject toast = GameObject.Find("Canvas/ui_popup_place/Toast(Clone)");
+		ToastMessage message = toast.GetComponent<ToastMessage>();
+		Assert.Equal("获得了道具", message.toastMessage.text);
+		Assert.InRange(message.toastBg.color.a, 0.3f, 0.7f);
+		Engine.Run(1f);
+		Assert.Equal(1, message.toastBg.color.a);
+		Engine.Run(1f);
+		Assert.InRange(message.toastBg.color.a, 0.3f, 0.9f);
+		Engine.Run(1f);
+		Assert.False(toast);
+	}
 }
