@@ -302,11 +302,11 @@ public class MainTests
 		manager.PassTime();
 		Engine.Run(1f);
 		Assert.NotNull(GameObject.Find("Canvas/ui_popup_place/EndingBeforeMonth(Clone)"));
-		Assert.Null(GameObject.Find("EndingSet(Clone)"));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<EndingManager>());
 		manager.PassTime();
 		Engine.Run(1f);
 		Assert.Equal(22, girl.age);
-		Assert.NotNull(GameObject.Find("EndingSet(Clone)"));
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<EndingManager>());
 	}
 
 	[Fact]
