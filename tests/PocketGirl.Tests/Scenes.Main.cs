@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
 	// The window prefabs UIManager and GameManager instantiate; each area's helper replaces its own line with the real builder.
-	public static GameObject ScheduleSet() { return Window(Constant.GO_MAIN_SCHEDULE_WINDOW); }
 	public static GameObject AdventureSet() { return Window(Constant.GO_MAIN_ADVENTURE_WINDOW); }
 
 	/// <summary>A new game (GameData.New(), girl "小雪") in the "GameMain" scene. tutorial false: first play and the
