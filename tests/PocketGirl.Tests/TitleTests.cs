@@ -80,6 +80,19 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void B4_BackKeyInTheGameShowsTheExitCutin()
+	{
+		Scenes.Start();
+		Scenes.GameMain();
+		int shown = AppCCloud.CutinShown;
+		Engine.Frame();
+		Assert.Equal(shown, AppCCloud.CutinShown);
+		Engine.Keys.Add(KeyCode.Escape);
+		Engine.Frame();
+		Assert.Equal(shown + 1, AppCCloud.CutinShown);
+	}
+
+	[Fact]
 	public void B5_WhatWasSavedComesBackAfterARestart()
 	{
 		Scenes.Start();
@@ -207,6 +220,8 @@ public class TitleTests
 		Assert.True(data.unlockStageData[1, 2]);
 		Assert.False(data.saveData.firstFlg || data.saveData.tutoFlg_adv || data.saveData.tutoBattleFlg);
 		Assert.Equal("GameMain", Application.loadedLevelName);
+		Engine.Frame();
+		Assert.Null(GameObject.Find(Constant.GO_TUTORIAL_SET));
 	}
 
 	[Fact]
