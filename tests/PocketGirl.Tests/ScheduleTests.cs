@@ -187,7 +187,10 @@ public class ScheduleTests
 		ScheduleProcManager proc = Submit();
 		Engine.Run(1f);
 		proc.SkipProc();
-		Engine.Run(2f);
+		Engine.Run(1f);
+		Assert.NotEqual(-61.368f, GameObject.Find("penObj").transform.position.x);
+		Engine.Run(1.5f);
+		Assert.Null(GameObject.Find("penObj"));
 		Assert.Null(GameObject.Find("ScheduleProc"));
 		Assert.NotNull(GameObject.Find("tapMsg"));
 		Assert.All(proc.procResults, d => Assert.Equal(1, d.result));
