@@ -65,6 +65,7 @@ public class EventTests
 		ScheduleDatas.Param castle = new ScheduleDatas.Param { name = "骑士团见习", actionPlace = 8 };
 		events.CreateSmallEventList(new[] { castle, castle, castle, castle });
 		Scenes.Data.month = 3;
+		UnityEngine.Random.InitState(3);
 		events.JudgeEvent();
 		Engine.Run(1f);
 		Assert.Equal("骑士团长注意到了小美。", Shown);
