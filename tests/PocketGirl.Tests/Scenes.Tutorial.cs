@@ -14,10 +14,7 @@ public static partial class Scenes
 		tutorial.tutorialMessageData = Resources.Load<TutorialMessageData>("Data/TutorialMessageData");
 		tutorial.tutorialEndSet = Engine.Prefab("TutorialEndSet");
 		tutorial.tutorialEndSet.AddComponent<TutorialEndManager>();
-		tutorial.messageBox = Make("messageBox", t, null, typeof(Typewriter));
-		Typewriter typewriter = tutorial.messageBox.GetComponent<Typewriter>();
-		typewriter.text = Make("Text", tutorial.messageBox.transform, null, typeof(Text)).GetComponent<Text>();
-		typewriter.msgArrow = Make("msgArrow", tutorial.messageBox.transform, null, typeof(Image));
+		tutorial.messageBox = MessageBox(t);
 		Make("filter", tutorial.messageBox.transform);
 		Children(Hidden("Tutorial_TopUI", t), typeof(Text), "money", "girlsName", "year", "month", "week", "crystal");
 		Hidden("Feeling", t);
