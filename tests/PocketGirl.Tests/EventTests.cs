@@ -62,14 +62,19 @@ public class EventTests
 		Close();
 		events.birthEventFlg = false;
 
-		ScheduleDatas.Param castle = new ScheduleDatas.Param { name = "骑士团见习", actionPlace = 8 };
-		events.CreateSmallEventList(new[] { castle, castle, castle, castle });
+		ScheduleDatas.Param[] sheet = Resources.Load<ScheduleDatas>("Data/ScheduleDatas").sheets[0].list.ToArray();
+		ScheduleDatas.Param castle = sheet.First(s => s.actionPlace == (int)Constant.PROC_SCHEDULE_PLACE.CASTLE);
+		ScheduleDatas.Param pub = sheet.First(s => s.actionPlace == (int)Constant.PROC_SCHEDULE_PLACE.PUB);
+		events.CreateSmallEventList(new[] { castle, pub, castle, pub });
 		Scenes.Data.month = 3;
-		UnityEngine.Random.InitState(3);
-		events.JudgeEvent();
-		Engine.Run(1f);
-		Assert.Equal("骑士团长注意到了小美。", Shown);
-		Close();
+		foreach (var roll in new[] { new { seed = 3, shown = "骑士团长注意到了小美。" }, new { seed = 2, shown = "客人们都夸小美能干。" } })
+		{
+			UnityEngine.Random.InitState(roll.seed);
+			events.JudgeEvent();
+			Engine.Run(1f);
+			Assert.Equal(roll.shown, Shown);
+			Close();
+		}
 
 		Girl.hart = -15;
 		events.JudgeEvent();
