@@ -129,7 +129,7 @@ public class iTween : MonoBehaviour {
 		}
 		if (loop == LoopType.none) {
 			Apply(1f, 1f);
-			Finish();
+			TweenComplete();
 			return;
 		}
 		while (time > 0f && elapsed >= time) {
@@ -192,7 +192,9 @@ public class iTween : MonoBehaviour {
 		return MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
 	}
 
-	void Finish() {
+	/// <summary>Ends the tween and sends oncomplete. Named as in iTween: SendMessage reaches every component of the
+	/// target, so a script message such as "Finish" must not land here.</summary>
+	void TweenComplete() {
 		done = true;
 		running.Remove(this);
 		Destroy(this);
