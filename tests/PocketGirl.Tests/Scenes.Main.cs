@@ -8,7 +8,6 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
 	// The window prefabs UIManager and GameManager instantiate; each area's helper replaces its own line with the real builder.
-	public static GameObject AdventureSet() { return Window(Constant.GO_MAIN_ADVENTURE_WINDOW); }
 
 	/// <summary>A new game (GameData.New(), girl "小雪") in the "GameMain" scene. tutorial false: first play and the
 	/// adventure tutorial are done. Change GameData before the first Engine.Frame (Start reads it).</summary>
@@ -37,6 +36,7 @@ public static partial class Scenes
 		Make("ui_front_place", canvas);
 		Make("shutter_place", canvas);
 		Make("ui_popup_place", canvas);
+		Make("SuruPass", canvas, "SuruPass", typeof(SuruPass));
 		Make("ISManager", null, "ISManager", typeof(InterstatialManager));
 		Make("ADGManager", null, null, typeof(ADGManager));
 		Make("Main Camera", null, "MainCamera", typeof(Camera));
