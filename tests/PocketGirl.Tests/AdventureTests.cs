@@ -115,8 +115,9 @@ public class AdventureTests
 	[Fact]
 	public void A2_ThreeStagesOfCardPicks()
 	{
-		AdventureProc proc = Adventure(5);
+		AdventureProc proc = Adventure(2);
 		AdvPartyData.Param party = proc.party.partyDetail;
+		Assert.Equal("勇者队", party.name);
 		Scenes.RunUntil(() => proc.proc_status == AdventureProc.ADV_PROC_STATUS.SELECT);
 		AdvCard[] cards = proc.cardSet.GetComponentsInChildren<AdvCard>();
 		Assert.Equal(12, cards.Length);
