@@ -337,7 +337,7 @@ namespace UnityEngine
 		internal bool Ready()
 		{
 			if (waitOn is WaitForSeconds) return Time.time >= waitUntil - 1e-4f;
-			if (waitOn is WWW www) return www.isDone;
+			if (waitOn is WWW www) return www.WaitDone();
 			if (waitOn is Coroutine c) return c.done;
 			return true;
 		}

@@ -127,6 +127,9 @@ namespace UnityEngine
 		}
 		public string url { get; private set; }
 		public bool isDone { get { return request.IsCompleted; } }
+		/// <summary>A coroutine waiting on the download resumes in the first frame after it is asked: the frame lasts
+		/// until the download is done, so the game sees the same frames however long the network takes.</summary>
+		internal bool WaitDone() { ((IAsyncResult)request).AsyncWaitHandle.WaitOne(); return true; }
 		public string error { get { return request.IsFaulted || request.IsCanceled ? (request.Exception?.GetBaseException().Message ?? "canceled") : null; } }
 		public string text { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
 	}
