@@ -155,7 +155,7 @@ public class AdventureTests
 			Assert.Equal(3 - round, battle.hartAreaEnemy.transform.childCount);
 			int[] arrows = Arrows(battle);
 			Assert.InRange(arrows.Length, 4, 6);
-			foreach (int arrow in arrows) Swipe(arrow);
+			foreach (int arrow in arrows) Scenes.Swipe(arrow);
 			Engine.Run(0.5f);
 		}
 		Assert.Equal(1, proc.GetAdventureResult().win);
@@ -168,7 +168,7 @@ public class AdventureTests
 		Assert.InRange(bossArrows.Length, 8, 12);
 		for (int miss = 1; miss <= 3; miss++)
 		{
-			Swipe((bossArrows[0] + 2) % 4);
+			Scenes.Swipe((bossArrows[0] + 2) % 4);
 			Engine.Run(0.5f);
 			Assert.Equal(3 - miss, battle.hartAreaPlayer.transform.childCount);
 		}
@@ -181,20 +181,6 @@ public class AdventureTests
 	{
 		return battle.battleInfo.transform.Find("arrowSpace").Cast<Transform>()
 			.Select(a => Array.IndexOf(battle.whiteArrows, a.GetComponent<Image>().sprite)).ToArray();
-	}
-
-	/// <summary>A finger swipe over "padBg" in the given direction.</summary>
-	static void Swipe(int direction)
-	{
-		Vector3 pad = GameObject.Find("padBg").transform.position;
-		Vector3[] moves = { new Vector3(0, 60, 0), new Vector3(60, 0, 0), new Vector3(0, -60, 0), new Vector3(-60, 0, 0) };
-		Engine.MousePosition = pad;
-		Engine.MouseHeld = true;
-		Engine.Frame();
-		Engine.MousePosition = pad + moves[direction];
-		Engine.Frame();
-		Engine.MouseHeld = false;
-		Engine.Frame();
 	}
 
 	[Fact]

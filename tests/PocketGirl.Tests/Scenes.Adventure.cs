@@ -59,7 +59,7 @@ public static partial class Scenes
 		battle.timerSlider.maxValue = 5;
 		battle.hartAreaPlayer = Make("hartAreaPlayer", battle.battleInfo.transform);
 		battle.hartAreaEnemy = Make("hartAreaEnemy", battle.battleInfo.transform);
-		battle.battlePad = Make("battlePad", a);
+		battle.battlePad = Make("battlePad", w);
 		RectTransform pad = (RectTransform)Make("padBg", battle.battlePad.transform, null, typeof(BoxCollider2D)).transform;
 		pad.localPosition = new Vector3(0, -250, 0);
 		pad.sizeDelta = new Vector2(400, 200);
@@ -75,9 +75,7 @@ public static partial class Scenes
 		battle.changeArrowEffectPref = Prefab("changeArrowEffect");
 
 		proc.cardPref = Prefab("card", typeof(AdvCard), typeof(Image), typeof(Button), typeof(Animator));
-		GameObject move = Prefab("cardMoveEffect", typeof(CardMoveEffect));
-		move.GetComponent<CardMoveEffect>().effect = Make("effect", move.transform, null, typeof(ParticleSystem));
-		proc.cardPref.GetComponent<AdvCard>().moveEffectPref = move;
+		proc.cardPref.GetComponent<AdvCard>().moveEffectPref = MoveEffect();
 		proc.msgPlzSelectCardPref = Prefab("SelectCardMsg", typeof(SelectCardMsg), typeof(Image));
 		proc.advStartEffect = Prefab("advStartEffect", typeof(AdvStartText));
 		proc.actionEnemySprite = Sprites("enemy", 1);
@@ -89,6 +87,28 @@ public static partial class Scenes
 			typeof(AdventureProc).GetField(n).SetValue(proc, Engine.Prefab(n));
 		proc.resultWindow = AdventureResultWindow();
 		return window;
+	}
+
+	/// <summary>The cards' moveEffectPref (AdvCard, TutoAdvCard): CardMoveEffect with its particles.</summary>
+	public static GameObject MoveEffect()
+	{
+		GameObject move = Prefab("cardMoveEffect", typeof(CardMoveEffect));
+		move.GetComponent<CardMoveEffect>().effect = Make("effect", move.transform, null, typeof(ParticleSystem));
+		return move;
+	}
+
+	/// <summary>A finger swipe over "padBg" in the given direction (0 up, 1 right, 2 down, 3 left).</summary>
+	public static void Swipe(int direction)
+	{
+		Vector3 pad = GameObject.Find("padBg").transform.position;
+		Vector3[] moves = { new Vector3(0, 60, 0), new Vector3(60, 0, 0), new Vector3(0, -60, 0), new Vector3(-60, 0, 0) };
+		Engine.MousePosition = pad;
+		Engine.MouseHeld = true;
+		Engine.Frame();
+		Engine.MousePosition = pad + moves[direction];
+		Engine.Frame();
+		Engine.MouseHeld = false;
+		Engine.Frame();
 	}
 
 	static GameObject AdventureChara(string name, Transform parent, ActionBattle battle)
@@ -112,6 +132,7 @@ public static partial class Scenes
 		foreach (FieldInfo f in typeof(AdventureResult).GetFields().Where(f => f.FieldType == typeof(Text)))
 			f.SetValue(result, Label(f.Name, window.transform));
 		Make("ItemSetPlace", window.transform);
+		result.tutorialSet = TutorialSet();
 		result.itemSet = Engine.Prefab("itemSet");
 		Make("itemIcon", result.itemSet.transform, null, typeof(Image));
 		Label("itemName", result.itemSet.transform);
