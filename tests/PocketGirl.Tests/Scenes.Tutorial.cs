@@ -39,7 +39,10 @@ public static partial class Scenes
 		foreach (string name in new[] { "Card_00", "Card_07", "Card_08" })
 		{
 			GameObject card = Hidden(name, adventure.transform);
-			foreach (Type type in new[] { typeof(Image), typeof(Button), typeof(Animator), typeof(TutoAdvCard) }) card.AddComponent(type);
+			foreach (Type type in new[] { typeof(Image), typeof(Button), typeof(Animator) }) card.AddComponent(type);
+			TutoAdvCard tutoCard = card.AddComponent<TutoAdvCard>();
+			tutoCard.cardNo = int.Parse(name.Substring(5));
+			tutoCard.moveEffectPref = MoveEffect();
 		}
 		Make("filter", adventure.transform);
 		Hidden("tutoBattlePad", adventure.transform);
