@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+	/// <summary>UIManager.OptionSet: OptionManager with the sound button and sprites, the reset window (both stages)
+	/// and the serial code window with its reward window.</summary>
 	public static GameObject OptionSet()
 	{
 		GameObject window = Engine.Prefab("OptionWindow");

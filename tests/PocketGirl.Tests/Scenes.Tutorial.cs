@@ -5,10 +5,12 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+	/// <summary>GameManager.tutorialSet (and AdventureResult's): TutorialManager with its sheet, message box, end set,
+	/// the tour's buttons, meters and texts, and the hidden parts each step shows.</summary>
 	public static GameObject TutorialSet()
 	{
 		GameObject set = Engine.Prefab("TutorialSet");
-		set.tag = "Tutorial";
+		set.tag = Constant.GO_TUTORIAL;
 		Transform t = set.transform;
 		TutorialManager tutorial = set.AddComponent<TutorialManager>();
 		tutorial.tutorialMessageData = Resources.Load<TutorialMessageData>("Data/TutorialMessageData");
