@@ -9,17 +9,13 @@ namespace UnityEngine
 		/// <summary>A blank placeholder: the art is missing.</summary>
 		public Rect textureRect = new Rect(0, 0, 100, 100);
 	}
-	public class Texture2D : Object { }
 	public class AudioClip : Object { }
 
 	public class Animator : Behaviour
 	{
 		/// <summary>Every trigger set, in order (there are no clips, so no animation events).</summary>
 		public readonly List<string> triggers = new List<string>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 	}
 
 	public class AudioSource : Behaviour

@@ -209,7 +209,7 @@ namespace UnityEngine
 		// ---- coroutines and invokes ----
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { Owner = owner, Root = routine, startFrame = frame };
+			Coroutine c = new Coroutine { Owner = owner, startFrame = frame };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Step(c);
@@ -243,8 +243,6 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.Where(x => which(x)).ToList()) Finish(c);
 		}
 		internal static void Invoke(MonoBehaviour owner, string method, float time) { invokes.Add((owner, method, Time.time + time)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && (method == null || i.method == method)); }
 
 		// ---- Instantiate ----
 		internal static Object Clone(Object original, Transform parent)
@@ -293,8 +291,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral) continue;
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.IsNotSerialized || f.GetCustomAttribute<HideInInspector>() != null && !f.IsPublic) continue;
+					if (!engine && !f.IsPublic) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			if (from is Behaviour b) ((Behaviour)to).enabledRaw = b.enabled;
@@ -321,8 +318,6 @@ namespace UnityEngine
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour Owner;
-		internal IEnumerator Root;
-		internal string MethodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal int startFrame;
 		internal bool done;
@@ -349,5 +344,4 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

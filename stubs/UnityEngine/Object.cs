@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!(obj is null)) Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!(obj is null)) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) { Engine.KeepOnLoad(obj); }
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
@@ -78,7 +77,6 @@ namespace UnityEngine
 		{
 			get { return activeSelf_ && (transform.parent == null ? !destroyed : transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -138,7 +136,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects().Where(g => g.tag == tag).ToArray(); }
 	}
 
@@ -148,7 +145,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
@@ -174,7 +170,6 @@ namespace UnityEngine
 			}
 		}
 		internal bool enabledRaw { set { enabled_ = value; } }
-		public bool isActiveAndEnabled { get { return enabled_ && gameObject.activeInHierarchy; } }
 		internal bool awoken, started;
 	}
 
@@ -185,26 +180,11 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Engine.Method(GetType(), methodName);
-			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? new object[0] : new[] { value }));
-			c.MethodName = methodName;
-			return c;
+			return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? new object[0] : new[] { value }));
 		}
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(c => c == routine); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(c => c.Owner == this && c.Root == routine); }
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => c.Owner == this && c.MethodName == methodName); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(c => c.Owner == this); }
 
 		public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-	}
+	public class ScriptableObject : Object { }
 }

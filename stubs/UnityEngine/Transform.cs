@@ -41,22 +41,10 @@ namespace UnityEngine
 			get { return parent_ == null ? localPosition : parent_.position + localPosition; }
 			set { localPosition = parent_ == null ? value : value - parent_.position; }
 		}
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 		public Transform root { get { return parent_ == null ? this : parent_.root; } }
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parent_ == null ? 0 : parent_.children.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if (parent_ == null) return;
-			parent_.children.Remove(this);
-			parent_.children.Insert(System.Math.Min(index, parent_.children.Count), this);
-		}
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
 		public Transform Find(string path)
 		{
@@ -69,7 +57,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { return this == p || (parent_ != null && parent_.IsChildOf(p)); }
 		public IEnumerator GetEnumerator() { return children.Where(c => !c.destroyed).ToList().GetEnumerator(); }
 	}
 
@@ -100,6 +87,5 @@ namespace UnityEngine
 				anchoredPosition += new Vector2(d.x * pivot.x, d.y * pivot.y);
 			}
 		}
-		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
 	}
 }
