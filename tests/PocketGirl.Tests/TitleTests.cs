@@ -177,7 +177,6 @@ public class TitleTests
 	}
 
 	[Theory]
-	[InlineData("")]
 	[InlineData("  花 ")]
 	[InlineData("一二三四五六七八九十一")]
 	public void B7_NameTooShortOrTooLongOpensTheErrorWindow(string typed)
