@@ -35,7 +35,7 @@ public static class Program
 		return g;
 	}
 
-	/// <summary>The objects the scenes keep alive: GameData, SoundManager and the AppC object.</summary>
+	/// <summary>The objects the scenes keep alive: GameData, SoundManager, the AppC object and GoogleAnalytics.</summary>
 	public static void Persistent()
 	{
 		if (GameObject.FindGameObjectWithTag("GameData") != null) return;
@@ -50,7 +50,7 @@ public static class Program
 		sound.SetActive(true);
 
 		Make("AppC", null, "APPC", typeof(AppCManager));
-		Make("GoogleAnalytics", null, null, typeof(GoogleAnalytics));
+		UnityEngine.Object.DontDestroyOnLoad(Make("GoogleAnalytics", null, null, typeof(GoogleAnalytics)));
 	}
 
 	/// <summary>The GameData prefab: the Title scene holds an instance, DebugManager makes one where none is.</summary>

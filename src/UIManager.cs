@@ -316,6 +316,52 @@ public class UIManager: MonoBehaviour {
 		movingView = false;
 	}
 
+	// メニュー３（ステータス）
+	public void Click_Menu3() {
+		if (GoogleAnalytics.instance) {
+			GoogleAnalytics.instance.LogScreen("BtnStatus");
+		}
+		CloseStatus();
+		if (!movingView) {
+			// ボタン音
+			SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.BUTTON, 0.7f);
+			StartCoroutine("ShowStatus");
+		}
+	}
+	IEnumerator ShowStatus() {
+		movingView = true;
+
+		// 下パネル演出
+		AnimationUnderPanel();
+		yield return new WaitForSeconds(SHUTTER_WAIT);
+		// シャッター演出上
+		CloseShutter();
+		yield return new WaitForSeconds(SHUTTER_WAIT);
+		// 全部消す
+		CloseAllWindow();
+		// トップボタン表示
+		if (!GameObject.Find(Constant.GO_MAIN_STATUS_WINDOW)) {
+			// ステータス出す
+			GameObject status = Instantiate(StatusSet) as GameObject;
+			// セットつける
+			status.transform.SetParent(this.windowPlaceTransform);
+			// サイズ指定
+			status.transform.localScale = new Vector2(1, 1);
+			// トップボタンアクティブ
+			btnTop.SetActive(true);
+		} else {
+			btnTop.SetActive(false);
+		}
+
+		yield return new WaitForSeconds(SHUTTER_WAIT);
+		// シャッター演出下
+		OpenShutter();
+		yield return new WaitForSeconds(SHUTTER_WAIT);
+
+		// ロック解除
+		movingView = false;
+	}
+
 	// メニュー４（アルバム）
 	public void Click_Menu4() {
 		if (GoogleAnalytics.instance) {

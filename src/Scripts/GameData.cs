@@ -142,9 +142,10 @@ public class GameData : MonoBehaviour {
 			saveAdvPartyData = new SaveAdvPartyData();	//存在しなければ作る
 		}
 		SaveCrystalData crystalData = file.loadCrystal();	//水晶の数を読み込む
-		if(crystalData != null){
-			crystal = crystalData.GetCrystal();
+		if(crystalData == null){
+			crystalData = new SaveCrystalData();	//存在しなければ作る
 		}
+		crystal = crystalData.GetCrystal();
 		girlAryData		= saveData.girlsArray;
 		activeGirl		= saveData.girl;
 		money 			= saveData.money;

@@ -13,7 +13,6 @@ public class AdventureTests
 	{
 		Scenes.Start(seed);
 		Scenes.GameMain();
-		Scenes.Data.saveData.tutoBattleFlg = false;
 		Engine.Frame();
 		Scenes.UI.Click_Menu2();
 		Engine.Run(1f);

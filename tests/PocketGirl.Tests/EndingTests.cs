@@ -25,7 +25,7 @@ public class EndingTests
 		Engine.Run(1f);
 		Assert.Equal("小雪长大了。", Child(ending.messageBox, "message").text);
 
-		Scenes.ReadMessages(ending.messageBox, 2);
+		Scenes.Read(2, ending.messageBox);
 		Assert.Equal("女王", Child(ending.messageBox, "endText").text);
 		Engine.Run(3.1f);
 		Assert.True(ending.broth.activeSelf);
@@ -35,7 +35,7 @@ public class EndingTests
 		Engine.Run(1f);
 		Assert.Equal("辛苦了。", Child(ending.brothMessageBox, "message").text);
 
-		Scenes.ReadMessages(ending.brothMessageBox, 2);
+		Scenes.Read(2, ending.brothMessageBox);
 		Engine.Frame();
 		Assert.Equal("NameMaking", Application.loadedLevelName);
 		Assert.True(data.unlockEndingData[17]);

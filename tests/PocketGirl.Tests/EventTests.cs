@@ -14,7 +14,7 @@ public class EventTests
 	{
 		Scenes.Start(seed);
 		Scenes.GameMain();
-		Engine.Run(0.1f);
+		Engine.Run(0.5f);
 		EventController events = GameObject.Find("GameManager").GetComponent<EventController>();
 		Scenes.Data.month = month;
 		Girl.age = age;

@@ -48,6 +48,7 @@ public class ItemTests
 		Assert.Equal(new[] { "3" }, Scenes.Children("othreItemScrollBase"));
 		Assert.Equal("5", Scenes.Row("equipItemScrollBase", "1").transform.Find("str_num").GetComponent<Text>().text);
 		Assert.Equal("送给女儿的礼物。", Scenes.Row("othreItemScrollBase", "3").transform.Find("description").GetComponent<Text>().text);
+		Assert.Equal(1708, GameObject.Find("useItemScrollBase").transform.parent.localPosition.y);
 
 		items.SelectWindowUse();
 		Assert.Same(items.useItemSprites[0], items.useItemButtonImage.sprite);

@@ -65,7 +65,7 @@ public class MainTests
 		GameData data = Scenes.Data;
 		data.month = 12;
 		data.week = 4;
-		Engine.Run(0.1f);
+		Engine.Run(0.5f);
 		data.saveData.firstFlg = true;
 		object party = data.saveAdvPartyData.partys[0];
 		manager.PassTime();
@@ -177,7 +177,7 @@ public class MainTests
 	}
 
 	[Fact]
-	public void M3_StatusWindowShowsTheStatsAndAMenuClosesIt()
+	public void M3_StatusMenuOpensTheStatusWindowWithTheStatsAndClosesItOnASecondPress()
 	{
 		Scenes.Start();
 		Scenes.GameMain();
@@ -185,9 +185,11 @@ public class MainTests
 		girl.renown = -20;
 		Engine.Run(0.5f);
 		UIManager ui = Scenes.UI;
-		Transform window = UnityEngine.Object.Instantiate(ui.StatusSet, ui.windowPlaceTransform).transform;
-		Engine.Run(0.5f);
-		Assert.Equal(Constant.GO_MAIN_STATUS_WINDOW, window.name);
+		Assert.Contains("GoogleAnalytics: screen BtnStatus", Scenes.Logged(ui.Click_Menu3));
+		Engine.Run(1f);
+		Transform window = GameObject.Find(Constant.GO_MAIN_STATUS_WINDOW).transform;
+		Assert.Same(ui.windowPlaceTransform, window.parent);
+		Assert.True(ui.btnTop.activeSelf);
 		Assert.Equal("小雪", window.Find("name/num").GetComponent<Text>().text);
 		Assert.Equal("12", window.Find("age/num").GetComponent<Text>().text);
 		Assert.Equal("B:50/W:45/H:50", window.Find("threeSize/num").GetComponent<Text>().text);
@@ -198,9 +200,10 @@ public class MainTests
 		Engine.Run(1f);
 		Assert.Equal("35", window.Find("str/num").GetComponent<Text>().text);
 
-		ui.Click_Menu4();
+		ui.Click_Menu3();
 		Engine.Run(1f);
 		Assert.Null(GameObject.Find(Constant.GO_MAIN_STATUS_WINDOW));
+		Assert.False(ui.btnTop.activeSelf);
 	}
 
 	static CharactorTap Girl { get { return GameObject.Find("chara").GetComponent<CharactorTap>(); } }

@@ -134,12 +134,18 @@ public class OptionTests
 	}
 
 	[Fact]
-	public void O4_TesterMessageGivesUpTheDaughterToo()
+	public void O4_TesterMessageAt14InTheTesterBuildGivesUpTheDaughterToo()
 	{
 		Scenes.Start();
-		Scenes.GameMain();
+		GameManager manager = Scenes.GameMain();
+		manager.TestFlg = true;
 		SaveData.GirlsData girl = Scenes.Data.activeGirl;
-		Scenes.Make("TesterMessage", null, null, typeof(TesterMessage)).GetComponent<TesterMessage>().SelectOK();
+		girl.age = 13;
+		girl.birthMonth = 2;
+		Engine.Run(1f);
+		manager.PassTime();
+		Engine.Run(1f);
+		Popup<TesterMessage>("testFilter(Clone)").SelectOK();
 		Engine.Frame();
 		Assert.Equal("NameMaking", Application.loadedLevelName);
 		Assert.Equal(99, girl.ending);

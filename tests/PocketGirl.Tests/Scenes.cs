@@ -93,7 +93,7 @@ public static class Scenes
 		Program.Persistent();
 		Data.New();
 		Data.activeGirl.name = "小雪";
-		Data.saveData.firstFlg = Data.saveData.tutoFlg_adv = tutorial;
+		Data.saveData.firstFlg = Data.saveData.tutoFlg_adv = Data.saveData.tutoBattleFlg = tutorial;
 		Application.LoadLevel("GameMain");
 		Engine.Frame();
 		return GameObject.FindGameObjectWithTag(Constant.GO_GAME_MANAGER).GetComponent<GameManager>();
@@ -168,11 +168,9 @@ public static class Scenes
 		manager.endingSet = EndingSet();
 		manager.endingBeforeMonth = EndingBeforeMonth();
 		manager.toast = Toast();
-		manager.testFilterPref = Engine.Prefab("testFilter");
+		manager.testFilterPref = Prefab("testFilter", typeof(TesterMessage));
 		managerObj.SetActive(true);
 	}
-
-	/// <summary>A window stand-in: named as its manager names it, it goes on "DestroyWindow".</summary>
 
 	public static Text Label(string name, Transform parent) { return Make(name, parent, null, typeof(Text)).GetComponent<Text>(); }
 
@@ -254,10 +252,10 @@ public static class Scenes
 		ItemManager manager = window.AddComponent<ItemManager>();
 		manager.itemData = Resources.Load<ItemData>("Data/ItemData");
 		manager.scrollBase = Make("scrollBase", window.transform).transform;
-		manager.AllItemSet = Sheet("AllItemSet", "allItemScrollBase");
-		manager.EquipItemSet = Sheet("EquipItemSet", "equipItemScrollBase");
-		manager.UseItemSet = Sheet("UseItemSet", "useItemScrollBase");
-		manager.OthreItemSet = Sheet("OthreItemSet", "othreItemScrollBase");
+		manager.AllItemSet = Sheet<ItemAllSet>("allItemScrollBase");
+		manager.EquipItemSet = Sheet<ItemEquipSet>("equipItemScrollBase");
+		manager.UseItemSet = Sheet<ItemUseSet>("useItemScrollBase");
+		manager.OthreItemSet = Sheet<ItemOthreSet>("othreItemScrollBase");
 		manager.equipItemList = ItemRow("equipItemList", true, false, typeof(ItemProcess));
 		manager.othreItemList = ItemRow("othreItemList", false, false, typeof(ItemProcess));
 		manager.equipAlert = Alert<ItemAlert>("equipAlert", (alert, text) => alert.text = text);
@@ -271,9 +269,10 @@ public static class Scenes
 		return window;
 	}
 
-	static GameObject Sheet(string name, string scrollBase)
+	/// <summary>A sheet prefab: its own component (which places it) and its scroll base.</summary>
+	static GameObject Sheet<T>(string scrollBase) where T : Component
 	{
-		GameObject sheet = Engine.Prefab(name);
+		GameObject sheet = Prefab(typeof(T).Name, typeof(T));
 		Make(scrollBase, sheet.transform);
 		return sheet;
 	}
@@ -399,6 +398,7 @@ public static class Scenes
 		Make("buttonList", s);
 		manager.selectParentObj = Enumerable.Range(1, 4).Select(i => Picture("select_0" + i, s).gameObject).ToArray();
 		for (int i = 1; i <= 4; i++) Make("calendar_0" + i, s);
+		Children(Make("buttons", s), null, "btn_baito", "btn_naraigoto", "btn_kyuuka");
 		manager.scheduleDetailWindow = ScheduleDetailWindow();
 		manager.scheduleSubmitWindow = ScheduleSubmitWindow();
 		manager.jikkouWindow = ScheduleProcWindow();
@@ -527,13 +527,14 @@ public static class Scenes
 		events.preEndingEventSet = PreEndingEventSet();
 	}
 
-	/// <summary>Pages through the message box shown: each page typed out, then tapped.</summary>
-	public static void Read(int pages = 1)
+	/// <summary>Pages through a message box (the "messageBox" shown, unless one is given): each page typed out, then
+	/// tapped (its Button calls PushMsgBox).</summary>
+	public static void Read(int pages = 1, GameObject box = null)
 	{
 		for (int i = 0; i < pages; i++)
 		{
 			Engine.Run(1f);
-			GameObject.Find("messageBox").GetComponent<Typewriter>().PushMsgBox();
+			(box ?? GameObject.Find("messageBox")).SendMessage("PushMsgBox");
 		}
 	}
 
@@ -696,16 +697,6 @@ public static class Scenes
 		manager.PassTime();
 		Engine.Frame();
 		return GameObject.Find("EndingWindow").GetComponent<EndingManager>();
-	}
-
-	/// <summary>Taps a message box (its Button calls PushMsgBox) once per line, after the line is typed.</summary>
-	public static void ReadMessages(GameObject box, int lines)
-	{
-		for (int i = 0; i < lines; i++)
-		{
-			Engine.Run(1f);
-			box.SendMessage("PushMsgBox");
-		}
 	}
 
 	// Unity's part for the adventure: the party board (UIManager.AdventureSet) and the adventure window it opens.
@@ -1010,13 +1001,18 @@ public static class Scenes
 		return set;
 	}
 
-	/// <summary>A first play in "GameMain", with the schedule tabs the tutorial hides and shows ("buttons"):
-	/// the tutorial set at step 0.</summary>
+	/// <summary>A first play as a new player reaches it: the title's Start, the opening skipped, the girl named "小雪",
+	/// "GameMain" loaded: the tutorial set at step 0.</summary>
 	public static TutorialManager FirstPlay()
 	{
-		GameMain(tutorial: true);
-		Children(Make("buttons", UI.ScheduleSet.transform), null, "btn_baito", "btn_naraigoto", "btn_kyuuka");
+		Title().PushStart();
 		Engine.Frame();
+		UnityEngine.Object.FindObjectOfType<OpeningManager>().SkipOpening();
+		Engine.Frame();
+		NameMakingManager naming = UnityEngine.Object.FindObjectOfType<NameMakingManager>();
+		naming.nameIf.text = "小雪";
+		naming.PushNext();
+		RunUntil(() => GameObject.FindGameObjectWithTag(Constant.GO_TUTORIAL) != null);
 		return GameObject.FindGameObjectWithTag(Constant.GO_TUTORIAL).GetComponent<TutorialManager>();
 	}
 

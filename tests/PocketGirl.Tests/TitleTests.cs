@@ -41,12 +41,14 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void B3_ResetFromTheTitleWipesTheSave()
+	public void B3_ResetFromTheTitleWipesTheSaveAndTheCrystals()
 	{
 		Scenes.Start();
 		TitleManager title = Scenes.Title();
 		Scenes.Data.Load();
 		Scenes.Data.saveData.firstFlg = false;
+		Scenes.Data.crystal = 30;
+		GameObject.FindGameObjectWithTag("APPC").GetComponent<AppCManager>().SetCrystalToAppc();
 		Scenes.Data.SaveAllData();
 		title.PushReset();
 		Assert.NotNull(GameObject.Find("ResetWindow(Clone)"));
@@ -60,6 +62,7 @@ public class TitleTests
 		title.PushStart();
 		Engine.Frame();
 		Assert.Equal("Opening", Application.loadedLevelName);
+		Assert.Equal(0, Scenes.Data.crystal);
 	}
 
 	[Fact]

@@ -9,14 +9,7 @@ public class TutorialTests
 	static string Message { get { return Tutorial.messageBox.GetComponent<Typewriter>().text.text; } }
 
 	/// <summary>Waits for each page to be typed out and taps the message box.</summary>
-	static void Read(int pages = 1)
-	{
-		for (int i = 0; i < pages; i++)
-		{
-			Engine.Run(1f);
-			Tutorial.messageBox.GetComponent<Typewriter>().PushMsgBox();
-		}
-	}
+	static void Read(int pages = 1) { Scenes.Read(pages, Tutorial.messageBox); }
 
 	static bool Shown(string path) { return Tutorial.transform.Find(path).gameObject.activeInHierarchy; }
 

@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
 
         SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.MAIN,0.6f,true);
 
-        Instantiate(Resources.Load(Constant.CHARA_PREFAB + "chara" + gameData.activeGirl.step)).name = "chara";
+        Instantiate(Resources.Load(Constant.CHARA_PREFAB + "chara" + gameData.activeGirl.step));
 
         //タイマー
 
@@ -359,7 +359,7 @@ public class GameManager : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
         
-        Instantiate(Resources.Load(Constant.CHARA_PREFAB + "chara" + girl.step)).name = "chara";
+        Instantiate(Resources.Load(Constant.CHARA_PREFAB + "chara" + girl.step));
         
     }
 
