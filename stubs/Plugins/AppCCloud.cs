@@ -4,11 +4,6 @@ using UnityEngine;
 public class AppCCloud {
 	public enum API { PURCHASE_ITEM_COUNT, PURCHASE_ITEM_COUNT_CALLBACK }
 
-	/// <summary>Times the purchase view was opened (it completes no purchase: the player has not paid).</summary>
-	public static int PurchaseViewOpened;
-	/// <summary>Times the exit cut-in ad was shown.</summary>
-	public static int CutinShown;
-
 	public readonly PurchaseApi Purchase = new PurchaseApi();
 	public readonly AdApi Ad = new AdApi();
 
@@ -27,14 +22,12 @@ public class AppCCloud {
 
 	public class PurchaseApi {
 		public void OpenPurchaseView() {
-			PurchaseViewOpened++;
 			Debug.Log("AppCCloud: purchase view opened (no purchase is made)");
 		}
 	}
 
 	public class AdApi {
 		public void ShowCutinViewFinish_Android() {
-			CutinShown++;
 			Debug.Log("AppCCloud: exit cut-in shown");
 		}
 	}

@@ -8,17 +8,17 @@ using UnityEngine;
 public class iTween : MonoBehaviour {
 	/// <summary>The eases the scripts pass; easeOutExpo is the ease used when none is given.</summary>
 	public enum EaseType { linear, easeInBack, easeInOutExpo, easeInOutQuint, easeOutExpo }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	static readonly List<iTween> running = new List<iTween>();
 
 	string kind;
 	Hashtable args;
-	float time = 1f, delay, elapsed;
+	float time = 1f, elapsed;
 	EaseType ease = EaseType.easeOutExpo;
 	LoopType loop = LoopType.none;
-	bool islocal, started, reverse, done;
-	bool ax = true, ay = true, az = true;
+	bool islocal, reverse, done;
+	bool ax = true, ay = true;
 	float fromValue, toValue;
 	Vector3 start, from, to, amount;
 	Vector3[] path;
@@ -47,14 +47,11 @@ public class iTween : MonoBehaviour {
 		t.kind = kind;
 		t.args = args;
 		if (args.Contains("time")) t.time = Convert.ToSingle(args["time"]);
-		if (args.Contains("delay")) t.delay = Convert.ToSingle(args["delay"]);
 		if (args.Contains("islocal")) t.islocal = Convert.ToBoolean(args["islocal"]);
 		if (args["easetype"] is EaseType) t.ease = (EaseType)args["easetype"];
-		else if (args["easetype"] is string) Enum.TryParse((string)args["easetype"], out t.ease);
 		if (args["looptype"] is LoopType) t.loop = (LoopType)args["looptype"];
-		else if (args["looptype"] is string) Enum.TryParse((string)args["looptype"], out t.loop);
 		running.Add(t);
-		if (t.delay <= 0f) t.Begin();
+		t.Begin();
 	}
 
 	Vector3 Position {
@@ -66,20 +63,17 @@ public class iTween : MonoBehaviour {
 		return Convert.ToSingle(args[key]);
 	}
 
-	/// <summary>v with the axes the keys give (x, y, z); only those axes are written while the tween runs.</summary>
+	/// <summary>v with the axes the keys give (x, y); only those axes are written while the tween runs.</summary>
 	Vector3 Axes(Vector3 v) {
 		ax = args.Contains("x");
 		ay = args.Contains("y");
-		az = args.Contains("z");
 		if (ax) v.x = Arg("x");
 		if (ay) v.y = Arg("y");
-		if (az) v.z = Arg("z");
 		return v;
 	}
 
-	/// <summary>Takes the start values once the delay is over.</summary>
+	/// <summary>Takes the start values.</summary>
 	void Begin() {
-		started = true;
 		if (kind == "value") {
 			fromValue = Arg("from");
 			toValue = Arg("to");
@@ -88,7 +82,7 @@ public class iTween : MonoBehaviour {
 		start = kind == "scale" ? transform.localScale : Position;
 		from = to = start;
 		if (kind == "scale") {
-			to = args["scale"] is Vector3 ? (Vector3)args["scale"] : Axes(start);
+			to = Axes(start);
 		} else if (kind == "move") {
 			Vector3[] nodes = args["path"] as Vector3[];
 			if (nodes != null && nodes.Length > 0) {
@@ -96,13 +90,13 @@ public class iTween : MonoBehaviour {
 				path[0] = start;
 				nodes.CopyTo(path, 1);
 			} else {
-				to = args["position"] is Vector3 ? (Vector3)args["position"] : Axes(start);
+				to = Axes(start);
 			}
 		} else if (kind == "movefrom") {
-			from = args["position"] is Vector3 ? (Vector3)args["position"] : Axes(start);
+			from = Axes(start);
 			Position = Masked(start, from);
 		} else if (kind == "moveadd") {
-			to = start + (args["amount"] is Vector3 ? (Vector3)args["amount"] : Axes(new Vector3(0f, 0f, 0f)));
+			to = start + Axes(Vector3.zero);
 		} else if (kind == "shake") {
 			amount = (Vector3)args["amount"];
 		}
@@ -112,16 +106,7 @@ public class iTween : MonoBehaviour {
 		if (done) {
 			return;
 		}
-		float dt = Time.deltaTime;
-		if (!started) {
-			delay -= dt;
-			if (delay > 0f) {
-				return;
-			}
-			dt = -delay;
-			Begin();
-		}
-		elapsed += dt;
+		elapsed += Time.deltaTime;
 		if (elapsed < time) {
 			float t = elapsed / time;
 			Apply(Ease(ease, reverse ? 1f - t : t), t);
@@ -134,7 +119,7 @@ public class iTween : MonoBehaviour {
 		}
 		while (time > 0f && elapsed >= time) {
 			elapsed -= time;
-			if (loop == LoopType.pingPong) reverse = !reverse;
+			reverse = !reverse;
 		}
 		float r = time > 0f ? elapsed / time : 0f;
 		Apply(Ease(ease, reverse ? 1f - r : r), r);
@@ -144,9 +129,8 @@ public class iTween : MonoBehaviour {
 	void Apply(float p, float t) {
 		if (kind == "value") {
 			string name = args["onupdate"] as string;
-			GameObject receiver = Receiver("onupdate");
-			if (name != null && receiver != null) {
-				receiver.SendMessage(name, fromValue + (toValue - fromValue) * p, SendMessageOptions.DontRequireReceiver);
+			if (name != null) {
+				gameObject.SendMessage(name, fromValue + (toValue - fromValue) * p, SendMessageOptions.DontRequireReceiver);
 			}
 			return;
 		}
@@ -167,7 +151,6 @@ public class iTween : MonoBehaviour {
 		if (path != null || kind == "shake") return v;
 		if (ax) current.x = v.x;
 		if (ay) current.y = v.y;
-		if (az) current.z = v.z;
 		return current;
 	}
 

@@ -13,11 +13,6 @@ public class iTweenPath : MonoBehaviour {
 		paths[pathName] = this;
 	}
 
-	/// <summary>Again at Start, for a path whose fields were set after AddComponent.</summary>
-	void Start() {
-		paths[pathName] = this;
-	}
-
 	/// <summary>The nodes of the named path, or null when no live path has that name.</summary>
 	public static Vector3[] GetPath(string requestedName) {
 		iTweenPath path;

@@ -68,15 +68,12 @@ namespace UnityEngine.UI
 	public class Slider : Behaviour
 	{
 		float value_;
-		public float minValue = 0, maxValue = 1;
-		/// <summary>Kept within minValue..maxValue.</summary>
-		public float value { get { return value_; } set { value_ = Mathf.Clamp(value, minValue, maxValue); } }
+		public float maxValue = 1;
+		/// <summary>Kept within 0..maxValue.</summary>
+		public float value { get { return value_; } set { value_ = Mathf.Clamp(value, 0, maxValue); } }
 	}
 
-	public class Button : Behaviour
-	{
-		public bool interactable = true;
-	}
+	public class Button : Behaviour { }
 
 	public class InputField : Behaviour
 	{

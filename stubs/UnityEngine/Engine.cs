@@ -261,12 +261,12 @@ namespace UnityEngine
 		}
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+			GameObject g = new GameObject(src.name) { tag = src.tag };
 			g.activeSelf_ = src.activeSelf_;
 			map[src] = g;
 			RectTransform s = (RectTransform)src.transform, t = (RectTransform)g.transform;
 			t.localPosition = s.localPosition; t.localScale = s.localScale; t.localRotation = s.localRotation;
-			t.sizeDelta = s.sizeDelta; t.anchorMin = s.anchorMin; t.anchorMax = s.anchorMax; t.pivot = s.pivot;
+			t.sizeDelta = s.sizeDelta; t.pivot = s.pivot;
 			map[s] = t;
 			foreach (Component c in src.components.Skip(1))
 			{

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; } = 1f / 30;
 	}
 
-	public enum KeyCode { None, Escape, Menu, Return, Space }
+	public enum KeyCode { Escape, Menu }
 
 	public static class Input
 	{
@@ -26,8 +26,8 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return Engine.MousePosition; } }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, Japanese, Unknown }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+	public enum SystemLanguage { ChineseSimplified, Japanese }
 
 	public static class Application
 	{
@@ -55,8 +55,7 @@ namespace UnityEngine
 				values = new Dictionary<string, object>();
 				if (File.Exists(FilePath))
 					foreach (var p in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)))
-						values[p.Key] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString()
-							: p.Value.TryGetInt32(out int i) && !p.Value.GetRawText().Contains('.') ? (object)i : p.Value.GetSingle();
+						values[p.Key] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : (object)p.Value.GetInt32();
 				return values;
 			}
 		}
@@ -115,15 +114,12 @@ namespace UnityEngine
 		readonly Task<string> request;
 		public WWW(string url)
 		{
-			this.url = url;
 			request = Task.Run(async () =>
 			{
 				using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
 					return await client.GetStringAsync(url);
 			});
 		}
-		public string url { get; private set; }
-		public bool isDone { get { return request.IsCompleted; } }
 		/// <summary>A coroutine waiting on the download resumes in the first frame after it is asked: the frame lasts
 		/// until the download is done, so the game sees the same frames however long the network takes.</summary>
 		internal bool WaitDone() { ((IAsyncResult)request).AsyncWaitHandle.WaitOne(); return true; }

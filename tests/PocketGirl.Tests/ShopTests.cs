@@ -184,10 +184,7 @@ public class ShopTests
 	{
 		KakinShopManager shop = OpenCrystalShop();
 		Scenes.Data.crystal = 7;
-		int opened = AppCCloud.PurchaseViewOpened;
-		shop.OpenKakinWindow();
-		Engine.Run(1f);
-		Assert.Equal(opened + 1, AppCCloud.PurchaseViewOpened);
+		Assert.Contains("AppCCloud: purchase view opened", Scenes.Logged(() => { shop.OpenKakinWindow(); Engine.Run(1f); }));
 		Object.FindObjectOfType<KakinAppCWindow>().CloseAppCWindow();
 		Engine.Frame();
 		Assert.Null(Object.FindObjectOfType<KakinAppCWindow>());

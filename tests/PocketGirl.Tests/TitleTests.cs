@@ -65,21 +65,20 @@ public class TitleTests
 		Assert.Equal(0, Scenes.Data.crystal);
 	}
 
+	const string Cutin = "AppCCloud: exit cut-in shown";
+
 	[Fact]
 	public void B4_BackKeyOnTheTitleShowsTheExitCutin()
 	{
 		Scenes.Start();
 		Scenes.Title();
-		int shown = AppCCloud.CutinShown;
 		Engine.Keys.Add(KeyCode.Escape);
-		Engine.Run(2f);
-		Assert.Equal(shown, AppCCloud.CutinShown);
+		Assert.DoesNotContain(Cutin, Scenes.Logged(() => Engine.Run(2f)));
 
 		Engine.Keys.Clear();
 		Engine.Run(10f);
 		Engine.Keys.Add(KeyCode.Menu);
-		Engine.Frame();
-		Assert.Equal(shown + 1, AppCCloud.CutinShown);
+		Assert.Contains(Cutin, Scenes.Logged(() => Engine.Frame()));
 	}
 
 	[Fact]
@@ -87,12 +86,9 @@ public class TitleTests
 	{
 		Scenes.Start();
 		Scenes.GameMain();
-		int shown = AppCCloud.CutinShown;
-		Engine.Frame();
-		Assert.Equal(shown, AppCCloud.CutinShown);
+		Assert.DoesNotContain(Cutin, Scenes.Logged(() => Engine.Frame()));
 		Engine.Keys.Add(KeyCode.Escape);
-		Engine.Frame();
-		Assert.Equal(shown + 1, AppCCloud.CutinShown);
+		Assert.Contains(Cutin, Scenes.Logged(() => Engine.Frame()));
 	}
 
 	[Fact]
