@@ -279,6 +279,9 @@ public class MainTests
 		GameData data = Scenes.Data;
 		data.advLastDate = DateTime.Now.AddSeconds(-100.5);
 		Engine.Run(1f);
+		// the countdown is read from the clock: set again just before the frame that shows it (a cold start is slow)
+		data.advLastDate = DateTime.Now.AddSeconds(-100.5);
+		Engine.Frame();
 		UIManager ui = Scenes.UI;
 		Assert.False(ui.btnAdventure.GetComponent<Button>().enabled);
 		Assert.True(ui.btnAdvTime.enabled);
