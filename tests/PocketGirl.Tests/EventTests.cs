@@ -148,7 +148,12 @@ public class EventTests
 		Assert.False(GameObject.Find("ui_front_place").transform.Find("EventWindow").gameObject.activeSelf);
 		Engine.Run(3f);
 		Assert.Equal("音乐响起来了。", Shown);
+		Typewriter box = GameObject.Find("messageBox").GetComponent<Typewriter>();
 		Scenes.Read(2);
+		// a second tap once the dance has started does not judge it before it ends
+		box.PushMsgBox();
+		Engine.Frame();
+		Assert.NotNull(GameObject.Find("EventDanceWindow"));
 		Engine.Run(7f);
 		Assert.Equal("舞曲结束了。", Shown);
 		Scenes.Read(2);

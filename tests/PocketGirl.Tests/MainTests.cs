@@ -278,6 +278,10 @@ public class MainTests
 		Scenes.GameMain();
 		GameData data = Scenes.Data;
 		data.advLastDate = DateTime.Now.AddSeconds(-100.5);
+		// the first frames, before the charge time is read, keep the button charging
+		Engine.Frame();
+		Assert.False(data.advAvailableFlg);
+		Assert.False(Scenes.UI.btnAdventure.GetComponent<Button>().enabled);
 		Engine.Run(1f);
 		// the countdown is read from the clock: set again just before the frame that shows it (a cold start is slow)
 		data.advLastDate = DateTime.Now.AddSeconds(-100.5);

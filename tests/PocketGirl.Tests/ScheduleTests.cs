@@ -134,6 +134,22 @@ public class ScheduleTests
 		Text warning = GameObject.Find("sbmtAltMsg").GetComponent<Text>();
 		Assert.Equal(Constant.MSG_OVER_FATIGUE, warning.text);
 		Assert.Equal(1f, warning.color.a);
+
+		// a paid week chosen again as a free one: the lessons the money allows again are enabled
+		Alert().SelectNO();
+		Engine.Run(0.5f);
+		Scenes.Data.money = 60;
+		schedule.scheDatas.sheets[0].list[3].type = 1;
+		schedule.SelectScheduleType(1);
+		Engine.Frame();
+		Tap(Sword);
+		Assert.False(GameObject.Find(Sword).GetComponent<Button>().enabled);
+		Alert().SelectNO();
+		Engine.Run(0.5f);
+		schedule.SelectWeek(1);
+		Tap(Cinema);
+		Assert.Equal("看电影", schedule.selectedSchedule[1].name);
+		Assert.True(GameObject.Find(Sword).GetComponent<Button>().enabled);
 	}
 
 	[Fact]

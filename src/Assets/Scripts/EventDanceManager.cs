@@ -70,6 +70,7 @@ public class EventDanceManager : MonoBehaviour
 		messageBox.SetActive(true);
 		danceParam = eventData.sheets[localize.localType].list[DANCE_EVENT_RESULT_LINE];
 		StartMessage();
+		messageBox.GetComponent<Typewriter>().InitEventDanceFlg();
 	}
 
 	public void DanceResult(int girlTotalAbility)

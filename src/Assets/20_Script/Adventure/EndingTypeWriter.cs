@@ -29,6 +29,7 @@ public class EndingTypeWriter : MonoBehaviour {
 		i = 0;
 		typewriteFlg = true;
 		arrowFlg = false;
+		iTween.Stop (gameObject);
 	}
 	void Update () {
 		//再生

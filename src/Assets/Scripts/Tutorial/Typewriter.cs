@@ -52,6 +52,7 @@ public class Typewriter : MonoBehaviour {
 		i = 0;
 		typewriteFlg = true;
 		arrowFlg = false;
+		iTween.Stop (gameObject);
 		msgArrow.GetComponent<Image> ().color = new Color (1f, 1f, 1f, 0f);
 	}
 
@@ -110,6 +111,7 @@ public class Typewriter : MonoBehaviour {
 							GameObject.FindGameObjectWithTag ("EventBattle").GetComponent<EventBattleManager> ().StartProcess ();
 						} else {
 							if (GameObject.FindGameObjectWithTag ("EventDance") && eventDanceFlg == false) {
+								eventDanceFlg = true;
 								GameObject.FindGameObjectWithTag ("EventDance").GetComponent<EventDanceManager> ().DanceProcess ();
 							}
 						}

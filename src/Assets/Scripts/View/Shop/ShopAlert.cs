@@ -6,6 +6,8 @@ public class ShopAlert : MonoBehaviour {
 	public Text text;
 	
 	private SaveData.MyItemData selectItemData;
+
+	private bool okflg = false;	//連打対策
 	
 	void Start () {
 		this.transform.SetParent(GameObject.Find ("ui_popup_place").transform);
@@ -31,6 +33,9 @@ public class ShopAlert : MonoBehaviour {
 	//売却アイテムOK
 	public void SellItemOK()
 	{
+		if (okflg) return;
+		okflg = true;
+
 		//ショップ画面オブジェクトを探し、Send
 		GameObject.Find (Constant.GO_MAIN_SHOP_WINDOW).SendMessage ("SellItem", selectItemData);
 		
@@ -45,6 +50,9 @@ public class ShopAlert : MonoBehaviour {
 	//購入アイテムOK
 	public void BuyItemOK()
 	{
+		if (okflg) return;
+		okflg = true;
+
 		//ショップ画面オブジェクトを探し、Send
 		GameObject.Find (Constant.GO_MAIN_SHOP_WINDOW).SendMessage ("BuyItem", selectItemData);
 		

@@ -358,9 +358,9 @@ public class ScheduleManager : MonoBehaviour {
     for ( int i = 0; i < this.selectFlgs.Length; i++ ) {
       if ( this.selectFlgs[ i ] && this.selectedSchedule[ i ].reward < 0 ) {
         this.total_cost = this.total_cost + Mathf.Abs( this.selectedSchedule[ i ].reward ) * 5;
-        MakeIcon( this.activeTabNo );
       }
     }
+    MakeIcon( this.activeTabNo );
 
     // 連ちゃんフラグを解除
     this.rendaFlg = false;

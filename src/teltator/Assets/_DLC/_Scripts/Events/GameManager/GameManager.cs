@@ -26,7 +26,7 @@ public class GameManager : MonoBehaviour
 
     public bool TestFlg;
 
-    private float adventureTime;
+    private float adventureTime = Constant.ADV_CHARGE_TIME;
 
 
     /*-----------------------
