@@ -12,11 +12,11 @@ public class FileController : MonoBehaviour {
 		MemoryStream memoryStream = new MemoryStream();  
 		BinaryFormatter binaryFormatter = new BinaryFormatter();  
 		binaryFormatter.Serialize(memoryStream, serializableObject);  
-		string jsonString = Convert.ToBase64String(memoryStream.ToArray());  
+		string base64String = Convert.ToBase64String(memoryStream.ToArray());  
 
 		try  
 		{  
-			PlayerPrefs.SetString(prefKey, jsonString);  
+			PlayerPrefs.SetString(prefKey, base64String);  
 		}
 		catch (PlayerPrefsException) {  
 			// エラーなら中断
@@ -35,8 +35,8 @@ public class FileController : MonoBehaviour {
 		
 		BinaryFormatter binaryFormatter = new BinaryFormatter();  
 		// データをstringでロードする  
-		string jsonString = PlayerPrefs.GetString(prefKey);  
-		MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(jsonString));  
+		string base64String = PlayerPrefs.GetString(prefKey);  
+		MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(base64String));  
 		T serializedObject = (T)binaryFormatter.Deserialize(memoryStream);  
 		
 		return serializedObject;  

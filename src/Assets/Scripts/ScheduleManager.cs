@@ -32,19 +32,19 @@ public class ScheduleManager : MonoBehaviour {
   // 選択したかどうかのフラグ
   private bool[] selectFlgs;
 
-  /// <score>
+  /// <summary>
   /// 合計コスト
-  /// </score>
+  /// </summary>
   private int total_cost = 0;
 
-  /// <score>
+  /// <summary>
   /// 現在選択しているスケジュールのタブ
-  /// </score>
+  /// </summary>
   private Constant.SCHEDULE_ICON_TYPE activeTabNo;
 
-  /// <score>
+  /// <summary>
   /// 比較用成長段階
-  /// </score>
+  /// </summary>
   private Constant.GROWTH_STAGE stage;
 
   public GameObject scheduleSubmitWindow;
@@ -52,9 +52,9 @@ public class ScheduleManager : MonoBehaviour {
   public GameObject kekkaWindow;
   public GameObject scheduleDetailWindow;
 
-  /// <score>
+  /// <summary>
   /// 連ちゃんフラグ
-  /// </score>
+  /// </summary>
   private bool rendaFlg = false;
 
   // ローカライズ用
