@@ -180,10 +180,10 @@ public class UIManager: MonoBehaviour {
 		// 変数短縮
 		girl = gamedata.activeGirl;
 		// 女の子の名前表示
-		girlsName.text = (gamedata.activeGirl).name;
+		girlsName.text = gamedata.activeGirl.name;
 		// 生年月日設定
-		birthYear.text = (gamedata.activeGirl).birthYear.ToString();
-		birthMonth.text = (gamedata.activeGirl).birthMonth.ToString();
+		birthYear.text = gamedata.activeGirl.birthYear.ToString();
+		birthMonth.text = gamedata.activeGirl.birthMonth.ToString();
 
 		// 上部ステータスセット
 		SetUpperStatus();
@@ -296,11 +296,11 @@ public class UIManager: MonoBehaviour {
 		CloseAllWindow();
 		// トップボタン表示
 		if (!GameObject.Find(Constant.GO_MAIN_ADVENTURE_WINDOW)) {
-			GameObject schedule = Instantiate(AdventureSet) as GameObject;
+			GameObject adventure = Instantiate(AdventureSet) as GameObject;
 			// セットつける
-			schedule.transform.SetParent(this.windowPlaceTransform);
+			adventure.transform.SetParent(this.windowPlaceTransform);
 			// サイズ指定
-			schedule.transform.localScale = new Vector2(1, 1);
+			adventure.transform.localScale = new Vector2(1, 1);
 			// トップボタンアクティブ
 			btnTop.SetActive(true);
 		} else {
@@ -434,13 +434,13 @@ public class UIManager: MonoBehaviour {
 		// トップボタン表示
 		if (!GameObject.Find(Constant.GO_MAIN_OPTION_WINDOW)) {
 			// オプション出す
-			GameObject album = Instantiate(OptionSet) as GameObject;
+			GameObject option = Instantiate(OptionSet) as GameObject;
 			// セットつける
-			album.transform.SetParent(this.windowPlaceTransform);
+			option.transform.SetParent(this.windowPlaceTransform);
 			// サイズ指定
-			album.transform.localScale = Vector2.one;
+			option.transform.localScale = Vector2.one;
 			// 座標指定
-			album.transform.localPosition = Vector2.zero;
+			option.transform.localPosition = Vector2.zero;
 			// トップボタンアクティブ
 			btnTop.SetActive(true);
 		} else {
@@ -482,11 +482,11 @@ public class UIManager: MonoBehaviour {
 		// トップボタン表示
 		if (!GameObject.Find(Constant.GO_MAIN_ITEM_WINDOW)) {
 			// アイテム出す
-			GameObject album = Instantiate(ItemSet) as GameObject;
+			GameObject item = Instantiate(ItemSet) as GameObject;
 			// セットつける
-			album.transform.SetParent(this.windowPlaceTransform);
+			item.transform.SetParent(this.windowPlaceTransform);
 			// サイズ指定
-			album.transform.localScale = new Vector2(1, 1);
+			item.transform.localScale = new Vector2(1, 1);
 			// トップボタンアクティブ
 			btnTop.SetActive(true);
 		} else {
@@ -528,11 +528,11 @@ public class UIManager: MonoBehaviour {
 		// トップボタン表示
 		if (!GameObject.Find(Constant.GO_MAIN_SHOP_WINDOW)) {
 			// ショップ出す
-			GameObject album = Instantiate(ShopSet) as GameObject;
+			GameObject shop = Instantiate(ShopSet) as GameObject;
 			// セットつける
-			album.transform.SetParent(this.windowPlaceTransform);
+			shop.transform.SetParent(this.windowPlaceTransform);
 			// サイズ指定
-			album.transform.localScale = new Vector2(1, 1);
+			shop.transform.localScale = new Vector2(1, 1);
 			// トップボタンアクティブ
 			btnTop.SetActive(true);
 		} else {
@@ -574,11 +574,11 @@ public class UIManager: MonoBehaviour {
 		// トップボタン表示
 		if (!GameObject.Find(Constant.GO_MAIN_KAKINSHOP_WINDOW)) {
 			// 課金ショップ出す
-			GameObject album = Instantiate(KakinShopSet) as GameObject;
+			GameObject kakinShop = Instantiate(KakinShopSet) as GameObject;
 			// セットつける
-			album.transform.SetParent(this.windowPlaceTransform);
+			kakinShop.transform.SetParent(this.windowPlaceTransform);
 			// サイズ指定
-			album.transform.localScale = new Vector2(1, 1);
+			kakinShop.transform.localScale = new Vector2(1, 1);
 			// トップボタンアクティブ
 			btnTop.SetActive(true);
 		} else {
@@ -652,7 +652,7 @@ public class UIManager: MonoBehaviour {
 	}
 	void OpenShutter() {
 		// シャッターを上げる
-		GameObject shutter = GameObject.Find("Shutter");
+		GameObject shutterObj = GameObject.Find("Shutter");
 		Hashtable hash = new Hashtable();
 		hash.Add("y", 854f);
 		hash.Add("time", 0.1f);
@@ -660,7 +660,7 @@ public class UIManager: MonoBehaviour {
 		hash.Add("islocal", true);
 		hash.Add("oncompletetarget", gameObject);
 		hash.Add("oncomplete", "DestroyShutter");
-		iTween.MoveTo(shutter, hash);
+		iTween.MoveTo(shutterObj, hash);
 	}
 
 	// ステータス系

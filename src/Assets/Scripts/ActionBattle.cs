@@ -70,19 +70,19 @@ public class ActionBattle : MonoBehaviour {
 	     	Destroy(childTransForm.gameObject);
 	    }
 		for(int i=1;i<=3;i++){
-			GameObject scroll = Instantiate(hartPref) as GameObject;
-			scroll.name = "hart";
-			scroll.transform.SetParent(hartAreaPlayer.transform);
-			scroll.transform.localScale = Vector2.one;
+			GameObject hart = Instantiate(hartPref) as GameObject;
+			hart.name = "hart";
+			hart.transform.SetParent(hartAreaPlayer.transform);
+			hart.transform.localScale = Vector2.one;
 		}
 		foreach(Transform childTransForm in hartAreaEnemy.transform){
 	     	Destroy(childTransForm.gameObject);
 	    }
 		for(int i=3;i>=1;i--){
-			GameObject scroll = Instantiate(hartPref) as GameObject;
-			scroll.name = "hart";
-			scroll.transform.SetParent(hartAreaEnemy.transform);
-			scroll.transform.localScale = Vector2.one;
+			GameObject hart = Instantiate(hartPref) as GameObject;
+			hart.name = "hart";
+			hart.transform.SetParent(hartAreaEnemy.transform);
+			hart.transform.localScale = Vector2.one;
 		}
 
 		battleInfo.SetActive(true);
@@ -181,12 +181,12 @@ public class ActionBattle : MonoBehaviour {
 		actionObj.SendMessage("AttackEnemy",true);
 	}
 
-	void ChangeArrow(int num1,int num2){
+	void ChangeArrow(int commandNo,int direction){
 		GameObject effect = Instantiate(changeArrowEffectPref) as GameObject;
-		effect.transform.SetParent(GameObject.Find(ANSWER_SPRITE+num1).transform);
+		effect.transform.SetParent(GameObject.Find(ANSWER_SPRITE+commandNo).transform);
 		effect.transform.localPosition = new Vector3(0,0,10);
 		effect.transform.localScale = new Vector3(100,100,100);
-		GameObject.Find(ANSWER_SPRITE+num1).GetComponent<Image>().sprite = redArrows[num2];
+		GameObject.Find(ANSWER_SPRITE+commandNo).GetComponent<Image>().sprite = redArrows[direction];
 	}
 
 	//こちらの攻撃のエフェクト

@@ -29,11 +29,11 @@ public class AdventureParty : MonoBehaviour {
 	void MakeParty(){
 		int num = 6;
 		for (int i = 0; i < num; i++) {
-			SaveAdvPartyData.PartyData sd = new SaveAdvPartyData.PartyData ();
-			sd.partyDetail = advPtData.sheets [0].list [Random.Range (0, advPtData.sheets [0].list.Count)];
-			sd.objective = Random.Range (0, 2);
-			sd.recruit = Random.Range (0, 5);
-			saveAdvPartyData.partys.Add (sd);
+			SaveAdvPartyData.PartyData party = new SaveAdvPartyData.PartyData ();
+			party.partyDetail = advPtData.sheets [0].list [Random.Range (0, advPtData.sheets [0].list.Count)];
+			party.objective = Random.Range (0, 2);
+			party.recruit = Random.Range (0, 5);
+			saveAdvPartyData.partys.Add (party);
 		}
 	}
 }

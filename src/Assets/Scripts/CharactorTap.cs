@@ -290,10 +290,10 @@ public class CharactorTap : MonoBehaviour {
 						actionDatas.Add (param);
 					}
 
-					CharaFaceData.Param tapParam = (CharaFaceData.Param)actionDatas [Random.Range (0, actionDatas.Count)];
+					CharaFaceData.Param faceParam = (CharaFaceData.Param)actionDatas [Random.Range (0, actionDatas.Count)];
 
-					StartCoroutine ("ChangeFace", tapParam.face);
-					StartCoroutine ("ViewMessage", tapParam.message);
+					StartCoroutine ("ChangeFace", faceParam.face);
+					StartCoroutine ("ViewMessage", faceParam.message);
 				}
 			}
 		}

@@ -217,13 +217,13 @@ public class EventController : MonoBehaviour {
     public void CreateSmallEventList(ScheduleDatas.Param[] selectedSchedule)
     {
         //取ってきたスケジュールの場所から、イベントタイプを決める
-        ArrayList type = new ArrayList();
+        ArrayList eventTypes = new ArrayList();
         foreach(ScheduleDatas.Param schedule in selectedSchedule)
         {
-            type.Add(schedule.name);
+            eventTypes.Add(schedule.name);
             if(schedule.actionPlace==8||schedule.actionPlace==9||schedule.actionPlace==12)
             {
-                type.Add("城");
+                eventTypes.Add("城");
             }
         }
 
@@ -231,15 +231,15 @@ public class EventController : MonoBehaviour {
         //発生候補リストに詰める
         for(int i=0;i<eventData.sheets[localize.localType].list.Count;i++)
         {
-            string Type = eventData.sheets[localize.localType].list[i].event_type;
+            string eventType = eventData.sheets[localize.localType].list[i].event_type;
             //基本イベント
-            if(Type.Contains("base"))
+            if(eventType.Contains("base"))
             {
                 smallEventList.Add(eventData.sheets[localize.localType].list[i]);
             }
 
             //取得したスケジュールの行動
-            if(type.Contains(Type))
+            if(eventTypes.Contains(eventType))
             {
                 smallEventList.Add(eventData.sheets[localize.localType].list[i]);
             }

@@ -47,8 +47,8 @@ public class KakinShopManager : MonoBehaviour {
 						return;
 				}
 
-				GameObject obj2 = Instantiate(buyAlert) as GameObject;
-				obj2.GetComponent<KakinShopAlert> ().SetBuyItemMsg (item);
+				GameObject buyAlertWindow = Instantiate(buyAlert) as GameObject;
+				buyAlertWindow.GetComponent<KakinShopAlert> ().SetBuyItemMsg (item);
 		}
 
 		public void BuyKakinItem(SaveData.MyItemData itemData){

@@ -47,18 +47,18 @@ public class KakinShopSet : MonoBehaviour {
 				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2 (420, 100 * shopItem.Count);
 
 				for (int i = 0; i < shopItem.Count; i++) {
-						GameObject tmp;
+						GameObject itemListObj;
 						if((shopItem[i] as SaveData.MyItemData).itemDetail.item_type == 0){
-								tmp = Instantiate (equipItemList) as GameObject;
-								ViewEquipItemData (tmp, shopItem [i] as SaveData.MyItemData);
+								itemListObj = Instantiate (equipItemList) as GameObject;
+								ViewEquipItemData (itemListObj, shopItem [i] as SaveData.MyItemData);
 						}else{
-								tmp = Instantiate (othreItemList) as GameObject;
-								ViewOthreItemData (tmp, shopItem [i] as SaveData.MyItemData);
+								itemListObj = Instantiate (othreItemList) as GameObject;
+								ViewOthreItemData (itemListObj, shopItem [i] as SaveData.MyItemData);
 						}
 
-						tmp.GetComponent<ShopItemData> ().shopItem = shopItem [i] as SaveData.MyItemData;
-						tmp.name = "KakinItem_" + i.ToString();
-						tmp.transform.SetParent (scrollBase.transform);
+						itemListObj.GetComponent<ShopItemData> ().shopItem = shopItem [i] as SaveData.MyItemData;
+						itemListObj.name = "KakinItem_" + i.ToString();
+						itemListObj.transform.SetParent (scrollBase.transform);
 				}
 		}
 

@@ -36,10 +36,10 @@ public class PreEventManager : MonoBehaviour {
             obj.SendMessage("SetEventParam", preEventArray[i] as EventData.Param);
         }
 
-        GameObject obj2 = Instantiate(preEventList) as GameObject;
-        obj2.transform.SetParent(scrollBase.transform);
+        GameObject notSelectList = Instantiate(preEventList) as GameObject;
+        notSelectList.transform.SetParent(scrollBase.transform);
 
-        obj2.SendMessage("NotSelectList");
+        notSelectList.SendMessage("NotSelectList");
     }
 
 

@@ -35,35 +35,35 @@ public class SerialCodeWindow : MonoBehaviour {
 				bool judge = false;
 				gameData = GameObject.FindGameObjectWithTag ("GameData").GetComponent<GameData>();
 				for (int i = 0; i < serialData.serialCode.Count; i++) {
-						SerialData.SerialDataBase tmp = (SerialData.SerialDataBase)serialData.serialCode [i];
-						if (ifSerial.text == tmp.key) {
+						SerialData.SerialDataBase serialEntry = (SerialData.SerialDataBase)serialData.serialCode [i];
+						if (ifSerial.text == serialEntry.key) {
 								judge = true;
 								if (gameData.serialGetAry [i] == false) {
 										gameData.serialGetAry [i] = true;
-										if (tmp.rewardType == 0) {
-												gameData.crystal = gameData.crystal + tmp.rewardItems;
+										if (serialEntry.rewardType == 0) {
+												gameData.crystal = gameData.crystal + serialEntry.rewardItems;
 										}
-										if (tmp.rewardType == 1) {
-												gameData.money = gameData.money + tmp.rewardItems;
+										if (serialEntry.rewardType == 1) {
+												gameData.money = gameData.money + serialEntry.rewardItems;
 										}
-										GameObject obj2 = Instantiate (rewardWindowPref) as GameObject;
-										obj2.SendMessage ("InitMessage", tmp.rewardMessage);
+										GameObject rewardWindow = Instantiate (rewardWindowPref) as GameObject;
+										rewardWindow.SendMessage ("InitMessage", serialEntry.rewardMessage);
 										gameData.Save ();
-										AppCManager obj = GameObject.FindGameObjectWithTag ("APPC").GetComponent<AppCManager> ();
-										obj.SetCrystalToAppc ();
+										AppCManager appc = GameObject.FindGameObjectWithTag ("APPC").GetComponent<AppCManager> ();
+										appc.SetCrystalToAppc ();
 										break;
 								} else {
 										//20. 使用済み
-										GameObject obj3 = Instantiate (rewardWindowPref) as GameObject;
-										obj3.SendMessage ("InitMessage", "这个代码使用过了。");
+										GameObject messageWindow = Instantiate (rewardWindowPref) as GameObject;
+										messageWindow.SendMessage ("InitMessage", "这个代码使用过了。");
 										//80. すでに使用済みエラー 
 										break;
 								}
 						}
 				}
 				if (!judge) {
-						GameObject obj3 = Instantiate (rewardWindowPref) as GameObject;
-						obj3.SendMessage ("InitMessage", "这个代码不存在。");
+						GameObject messageWindow = Instantiate (rewardWindowPref) as GameObject;
+						messageWindow.SendMessage ("InitMessage", "这个代码不存在。");
 				}
 		}
 

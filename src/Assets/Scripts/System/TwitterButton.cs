@@ -62,14 +62,14 @@ public class TwitterButton : MonoBehaviour
 				comp_check ++;
 			}
 		}
-		float t_even = Mathf.FloorToInt ( (comp_check / gameData.itemCompAry.Length) * 100);
+		float itemCompRate = Mathf.FloorToInt ( (comp_check / gameData.itemCompAry.Length) * 100);
 		comp_check = 0f;
 		for (int i = 0; i < gameData.unlockEndingData.Length; i++) {
 			if (gameData.unlockEndingData [i]) {
 				comp_check ++;
 			}
 		}
-		float end_even = Mathf.CeilToInt( (comp_check / gameData.unlockEndingData.Length) * 100);
+		float endingCompRate = Mathf.CeilToInt( (comp_check / gameData.unlockEndingData.Length) * 100);
 		
 		Application.CaptureScreenshot("image.png");
 		imagePath = Application.persistentDataPath + "/image.png";
@@ -80,10 +80,10 @@ public class TwitterButton : MonoBehaviour
 				+ "W:" + gameData.activeGirl.waist.ToString("n1") + "cm "
 				+ "H:" + gameData.activeGirl.hip.ToString("n1") + "cm"
 				+ Constant.TWTSTRING_MAIN2
-				+ end_even
+				+ endingCompRate
 				+ Constant.TWTSTRING_MAIN3
 				+ Constant.TWTSTRING_MAIN4
-				+ t_even
+				+ itemCompRate
 				+ Constant.TWTSTRING_MAIN5
 				+ Constant.TWTSTRING2;
 		

@@ -87,13 +87,13 @@ public class ScheduleResultManager : MonoBehaviour
 		penObj.transform.SetParent(GameObject.Find ("ui_popup_place").transform);
 		penObj.transform.localScale = new Vector2 (1, 1);
 
-		Hashtable hashtable1 = new Hashtable();
-		hashtable1.Add("path", iTweenPath.GetPath("PenPath"));
-		hashtable1.Add("time", 2f);
-		hashtable1.Add("oncompletetarget", gameObject);
-		hashtable1.Add("oncomplete", "VanishPen");
-		hashtable1.Add("easetype", iTween.EaseType.linear);
-		iTween.MoveTo(penObj,hashtable1);
+		Hashtable hashtable = new Hashtable();
+		hashtable.Add("path", iTweenPath.GetPath("PenPath"));
+		hashtable.Add("time", 2f);
+		hashtable.Add("oncompletetarget", gameObject);
+		hashtable.Add("oncomplete", "VanishPen");
+		hashtable.Add("easetype", iTween.EaseType.linear);
+		iTween.MoveTo(penObj,hashtable);
 
 		SoundManager.Instance.PlaySE (SoundManager.ENUM_SE.SCH_PEN, 0.7f);
 		StartCoroutine ("ReflectionData");

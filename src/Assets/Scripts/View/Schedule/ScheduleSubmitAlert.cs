@@ -116,23 +116,23 @@ public class ScheduleSubmitAlert : MonoBehaviour {
 		nowText.text = baseNum.ToString ("n0");
 
 		//条件分岐
-		int now = baseNum + addNum;
-		if (now > 1000) {
-			now = 1000;
+		int afterNum = baseNum + addNum;
+		if (afterNum > 1000) {
+			afterNum = 1000;
 		}
-		if (now < -999) {
-			now = -999;
+		if (afterNum < -999) {
+			afterNum = -999;
 		}
 
 
 
-		afterSlider.value = (float)Mathf.Abs (now);
-		if (now > 0) {
+		afterSlider.value = (float)Mathf.Abs (afterNum);
+		if (afterNum > 0) {
 			afterImage.sprite = bar_plus;
 		} else {
 			afterImage.sprite = bar_minus;
 		}
-		afterText.text = now.ToString ("n0");
+		afterText.text = afterNum.ToString ("n0");
 
 		if (fatigueFlg) {
 			nowImage.sprite = bar_fatigue;
