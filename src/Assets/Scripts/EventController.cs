@@ -42,8 +42,6 @@ public class EventController : MonoBehaviour {
             return;
         }
 
-        EventData eventDatas = eventData;
-
         girlAge = gameData.activeGirl.age;
         int month = gameData.month;
 
@@ -53,7 +51,7 @@ public class EventController : MonoBehaviour {
         if (month == 12)
         {
             bigEventFlg = true;
-            EventOccurs(eventDatas.sheets[localize.localType].list[0]);
+            EventOccurs(eventData.sheets[localize.localType].list[0]);
         }
             //エンディングイベント判定
         else if (currentAge=="2110")
@@ -149,7 +147,7 @@ public class EventController : MonoBehaviour {
     public void SmallEvent()
     {
         //発生率抽選
-        int rate = EVENT_RATE + Mathf.FloorToInt((float)gameData.activeGirl.hart);
+        int rate = EVENT_RATE + Mathf.FloorToInt(gameData.activeGirl.hart);
         if(rate>Random.Range(0,100))
         {
             //小イベント抽選

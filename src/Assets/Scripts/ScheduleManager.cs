@@ -434,7 +434,7 @@ public class ScheduleManager : MonoBehaviour {
       GoogleAnalytics.instance.LogScreen( "ScheduleProc" );
     }
     // ウィンドウを生成
-    GameObject jikko = Instantiate( jikkouWindow ) as GameObject;
+    Instantiate( jikkouWindow );
   }
 
   /// <summary>
@@ -446,7 +446,7 @@ public class ScheduleManager : MonoBehaviour {
       GoogleAnalytics.instance.LogScreen( "ScheduleResult" );
     }
     // ウィンドウを生成
-    GameObject jikko = Instantiate( kekkaWindow ) as GameObject;
+    Instantiate( kekkaWindow );
 
     // チュートリアルの制御
     if ( GameObject.Find( "TutorialSet" ) ) {
@@ -487,8 +487,7 @@ public class ScheduleManager : MonoBehaviour {
     }
 
     // 現在の疲労度
-    int currentFatigue = 0;
-    currentFatigue = this.girl.fatigue + fatigue;
+    int currentFatigue = this.girl.fatigue + fatigue;
     if ( currentFatigue > 1000 ) currentFatigue = 1000;
     if ( currentFatigue < 0 ) currentFatigue = 0;
 

@@ -165,9 +165,8 @@ public class ScheduleProcManager : MonoBehaviour {
       #region 仕事
       case ( int )Constant.SCHEDULE_ICON_TYPE.JOB:
         // 10%以内で報酬を増減させる
-        int getMoney = 0;
-        int getMoneyRate = Mathf.CeilToInt( Random.Range( -param.reward * 0.1f, param.reward * 0.1f ) );          
-        getMoney = result.reward + getMoneyRate;
+                int getMoneyRate = Mathf.CeilToInt( Random.Range( -param.reward * 0.1f, param.reward * 0.1f ) );          
+        int getMoney = result.reward + getMoneyRate;
 
         switch ( result.result ) {
             // 成功

@@ -101,7 +101,7 @@ public class TutorialManager : MonoBehaviour {
     // チュートリアルメッセージ読み込み
     public void SetTutorialMessage() {
         if (tutorialStoryCount == 29) {
-            GameObject tutorialEnd = Instantiate(tutorialEndSet) as GameObject;                 // チュートリアル終了呼び出し
+            Instantiate(tutorialEndSet);                 // チュートリアル終了呼び出し
 
             Destroy(this.gameObject);
             return;

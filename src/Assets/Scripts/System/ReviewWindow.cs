@@ -30,9 +30,7 @@ public class ReviewWindow : MonoBehaviour {
 		SoundManager.Instance.PlaySE (SoundManager.ENUM_SE.BUTTON, 0.7f);
 
 		//google play
-		string app_url = string.Empty;
-		app_url = Constant.REVIEW_URL_ANDROID;
-		Application.OpenURL(app_url);
+		Application.OpenURL(Constant.REVIEW_URL_ANDROID);
 		transform.Find("btnNowReview").GetComponent<Button>().enabled = false;
 
 		//google analytics touch

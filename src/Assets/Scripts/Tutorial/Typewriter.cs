@@ -62,8 +62,7 @@ public class Typewriter : MonoBehaviour {
 			timer += Time.deltaTime;
 			if (timer >= stringTime) {
 				timer = 0;
-				string text_ = allText.Substring (0, i);
-				text.text = text_;
+				text.text = allText.Substring (0, i);
 				i++;
 			}
 			if (i > allText.Length) {

@@ -206,7 +206,7 @@ public class AdvCard : MonoBehaviour
     /// </summary>
     public void ReverseEffect()
     {
-        GameObject reverseEf = Instantiate(reverseEffectPref) as GameObject;
+        Instantiate(reverseEffectPref);
     }
 
     

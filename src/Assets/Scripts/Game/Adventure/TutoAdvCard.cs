@@ -199,7 +199,7 @@ public class TutoAdvCard : MonoBehaviour {
     //カードを裏にするエフェクト
     public void ReverseEffect()
     {
-        GameObject effect = Instantiate(reverseEffectPref) as GameObject;
+        Instantiate(reverseEffectPref);
     }
     
     //カードをひっくり返す（アニメーション内で）
