@@ -1012,13 +1012,13 @@ public class UIManager: MonoBehaviour {
 				month = girl.birthMonth + 1;
 			}
 			// １４歳を上回っており、誕生月前の月であれば、
-			if (girl.age >= 14 && month == gamedata.month) {
+			if (girl.age >= Constant.AGE_14 && month == gamedata.month) {
 				//レビューウインドウを出す
 				Instantiate(reviewWindowPref);
 			}
 
 			// レビューボタンは１４歳から見えるようにする
-			if (girl.age >= 14) {
+			if (girl.age >= Constant.AGE_14) {
 				reviewBtnSet.SetActive(true);
 			}
 		}

@@ -13,8 +13,8 @@ public class AlbumDebug : MonoBehaviour
 	}
 	
 	public void PushDebug(){
-		for(int i =0; i < 3; i++){
-			for(int j = 0; j < 5 ; j++){
+		for(int i =0; i < Constant.STAGE_NUM; i++){
+			for(int j = 0; j < Constant.STAGE_TYPE ; j++){
 				gameData.unlockStageData[i,j] = true;
 			}
 		}

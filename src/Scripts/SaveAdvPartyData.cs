@@ -28,10 +28,10 @@ public class SaveAdvPartyData {
 			string target = string.Empty;
 
 			switch(objective){
-					case 0:
+					case (int)Constant.ADV_OBJECTIVE_TYPE.MONSTER:
 						target = Constant.ADV_OBJECTIVE_MONSTER;
 						break;
-					case 1:
+					case (int)Constant.ADV_OBJECTIVE_TYPE.TREASURE:
 						target = Constant.ADV_OBJECTIVE_TREASURE;
 						break;
 					default:
@@ -45,19 +45,19 @@ public class SaveAdvPartyData {
 			string target = string.Empty;
 			
 			switch(recruit){
-				case 0:
+				case (int)Constant.ADV_RECRUIT_TYPE.FIG:
 					target = Constant.ADV_RECRUIT_FIG;
 					break;
-				case 1:
+				case (int)Constant.ADV_RECRUIT_TYPE.MAG:
 					target = Constant.ADV_RECRUIT_MAG;
 					break;
-				case 2:
+				case (int)Constant.ADV_RECRUIT_TYPE.RNG:
 					target = Constant.ADV_RECRUIT_RNG;
 					break;
-				case 3:
+				case (int)Constant.ADV_RECRUIT_TYPE.BRD:
 					target = Constant.ADV_RECRUIT_BRD;
 					break;
-				case 4:
+				case (int)Constant.ADV_RECRUIT_TYPE.CLR:
 					target = Constant.ADV_RECRUIT_CLR;
 					break;
 				default:

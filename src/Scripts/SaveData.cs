@@ -36,7 +36,7 @@ public class SaveData {
 		firstFlg = true;
 		tutoFlg_adv = true;
 		tutoBattleFlg = true;
-		maxCarry = 10;
+		maxCarry = Constant.MAX_CARRY_ITEMS;
 		itemCompAry = new bool[Constant.ITEM_ALL_COUNT];
 		
 		girlsArray = new ArrayList();

@@ -27,8 +27,7 @@ public class AdventureParty : MonoBehaviour {
 	}
 
 	void MakeParty(){
-		int num = 6;
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < Constant.MAX_PARTY; i++) {
 			SaveAdvPartyData.PartyData party = new SaveAdvPartyData.PartyData ();
 			party.partyDetail = advPtData.sheets [0].list [Random.Range (0, advPtData.sheets [0].list.Count)];
 			party.objective = Random.Range (0, 2);

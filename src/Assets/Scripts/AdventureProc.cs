@@ -211,7 +211,7 @@ public class AdventureProc : MonoBehaviour
             noneCount += party.partyDetail.r1_none;
         }
 
-        firstCardSet = new Constant.ADV_CARDSET_1_TYPE[12];
+        firstCardSet = new Constant.ADV_CARDSET_1_TYPE[Constant.ADV_CARDSET_COUNT];
         for (var i = 0; i < enemyCount; i++)
         {
             firstCardSet[rouleNo] = Constant.ADV_CARDSET_1_TYPE.ENEMY;
@@ -235,10 +235,10 @@ public class AdventureProc : MonoBehaviour
 
         for (var i = 0; i < 30; i++)
         {
-            var rand_1 = UnityEngine.Random.Range(0, 12);
+            var rand_1 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             var cardBuff = firstCardSet[rand_1];
 
-            var rand_2 = UnityEngine.Random.Range(0, 12);
+            var rand_2 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             firstCardSet[rand_1] = firstCardSet[rand_2];
             firstCardSet[rand_2] = cardBuff;
         }
@@ -297,7 +297,7 @@ public class AdventureProc : MonoBehaviour
         }
 
 
-        enemyCardSet = new Constant.ADV_CARDSET_2_1_TYPE[12];
+        enemyCardSet = new Constant.ADV_CARDSET_2_1_TYPE[Constant.ADV_CARDSET_COUNT];
         for (var i = 0; i < victoryCount; i++)
         {
             enemyCardSet[rouleNo] = Constant.ADV_CARDSET_2_1_TYPE.VICTORY;
@@ -311,10 +311,10 @@ public class AdventureProc : MonoBehaviour
 
         for (var i = 0; i < 30; i++)
         {
-            var rand_1 = UnityEngine.Random.Range(0, 12);
+            var rand_1 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             var cardBuff = enemyCardSet[rand_1];
 
-            var rand_2 = UnityEngine.Random.Range(0, 12);
+            var rand_2 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             enemyCardSet[rand_1] = enemyCardSet[rand_2];
             enemyCardSet[rand_2] = cardBuff;
         }
@@ -359,7 +359,7 @@ public class AdventureProc : MonoBehaviour
         loseCount += 2;
 
 
-        enemyCardSet = new Constant.ADV_CARDSET_2_1_TYPE[12];
+        enemyCardSet = new Constant.ADV_CARDSET_2_1_TYPE[Constant.ADV_CARDSET_COUNT];
         for (var i = 0; i < victoryCount; i++)
         {
             enemyCardSet[rouleNo] = Constant.ADV_CARDSET_2_1_TYPE.VICTORY;
@@ -373,10 +373,10 @@ public class AdventureProc : MonoBehaviour
 
         for (var i = 0; i < 30; i++)
         {
-            var rand_1 = UnityEngine.Random.Range(0, 12);
+            var rand_1 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             var cardBuff = enemyCardSet[rand_1];
 
-            var rand_2 = UnityEngine.Random.Range(0, 12);
+            var rand_2 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             enemyCardSet[rand_1] = enemyCardSet[rand_2];
             enemyCardSet[rand_2] = cardBuff;
         }
@@ -421,7 +421,7 @@ public class AdventureProc : MonoBehaviour
             trapCount += party.partyDetail.r2_2_trap;
         }
 
-        tresureCardSet = new Constant.ADV_CARDSET_2_2_TYPE[12];
+        tresureCardSet = new Constant.ADV_CARDSET_2_2_TYPE[Constant.ADV_CARDSET_COUNT];
         for (var i = 0; i < itemCount; i++)
         {
             tresureCardSet[rouleNo] = Constant.ADV_CARDSET_2_2_TYPE.ITEM;
@@ -440,10 +440,10 @@ public class AdventureProc : MonoBehaviour
 
         for (var i = 0; i < 30; i++)
         {
-            var rand_1 = UnityEngine.Random.Range(0, 12);
+            var rand_1 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             var cardBuff = tresureCardSet[rand_1];
 
-            var rand_2 = UnityEngine.Random.Range(0, 12);
+            var rand_2 = UnityEngine.Random.Range(0, Constant.ADV_CARDSET_COUNT);
             tresureCardSet[rand_1] = tresureCardSet[rand_2];
             tresureCardSet[rand_2] = cardBuff;
         }

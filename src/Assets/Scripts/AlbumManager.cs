@@ -148,7 +148,7 @@ public class AlbumManager : MonoBehaviour {
 		obj.transform.localPosition = new Vector2(POSITION_X_READY,0);
 
 		Hashtable hash = new Hashtable();
-		hash.Add("x", 0f);
+		hash.Add("x", POSITION_X_ENABLE);
 		hash.Add("time",WINDOW_MOVE_SPEED);
 		hash.Add("easetype", iTween.EaseType.easeInOutExpo);
 		hash.Add("islocal", true);

@@ -129,7 +129,7 @@ public class CharactorTap : MonoBehaviour {
 		ArrayList actionDatas = new ArrayList ();
 		for (int i = 0; i < tapDatas.Count; i++) {
 			CharaTapData.Param param = (CharaTapData.Param)tapDatas [i];
-			if (param.place == 0) {
+			if (param.place == (int)Constant.TAP_PLACE.HEAD) {
 				actionDatas.Add (param);
 			}
 		}
@@ -156,7 +156,7 @@ public class CharactorTap : MonoBehaviour {
 		ArrayList actionDatas = new ArrayList ();
 		for (int i = 0; i < tapDatas.Count; i++) {
 			CharaTapData.Param param = (CharaTapData.Param)tapDatas [i];
-			if (param.place == 1) {
+			if (param.place == (int)Constant.TAP_PLACE.BUST) {
 				actionDatas.Add (param);
 			}
 		}
@@ -183,7 +183,7 @@ public class CharactorTap : MonoBehaviour {
 		ArrayList actionDatas = new ArrayList ();
 		for (int i = 0; i < tapDatas.Count; i++) {
 			CharaTapData.Param param = (CharaTapData.Param)tapDatas [i];
-			if (param.place == 2) {
+			if (param.place == (int)Constant.TAP_PLACE.OTHER) {
 				actionDatas.Add (param);
 			}
 		}

@@ -488,7 +488,7 @@ public class ScheduleManager : MonoBehaviour {
 
     // 現在の疲労度
     int currentFatigue = this.girl.fatigue + fatigue;
-    if ( currentFatigue > 1000 ) currentFatigue = 1000;
+    if ( currentFatigue > Constant.MAX_STATUS ) currentFatigue = Constant.MAX_STATUS;
     if ( currentFatigue < 0 ) currentFatigue = 0;
 
     // 疲労度適用

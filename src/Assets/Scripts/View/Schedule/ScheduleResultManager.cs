@@ -201,10 +201,10 @@ public class ScheduleResultManager : MonoBehaviour
 			change_reward += result.reward;
 
 			//大成功小成功のカウントアップ
-			if (result.result == 0) {
+			if (result.result == (int)Constant.SUCCESS_TYPE.GREAT) {
 				cntGreat = cntGreat + 1;
 			}
-			if (result.result == 2) {
+			if (result.result == (int)Constant.SUCCESS_TYPE.FAILED) {
 				cntFailed = cntFailed + 1;
 			}
 

@@ -117,11 +117,11 @@ public class ScheduleSubmitAlert : MonoBehaviour {
 
 		//条件分岐
 		int afterNum = baseNum + addNum;
-		if (afterNum > 1000) {
-			afterNum = 1000;
+		if (afterNum > Constant.MAX_STATUS) {
+			afterNum = Constant.MAX_STATUS;
 		}
-		if (afterNum < -999) {
-			afterNum = -999;
+		if (afterNum < Constant.MIN_STATUS) {
+			afterNum = Constant.MIN_STATUS;
 		}
 
 
@@ -142,8 +142,8 @@ public class ScheduleSubmitAlert : MonoBehaviour {
 				afterSlider.value = 0;
 				afterText.text = "0";
 			}
-			if (baseNum + addNum > 1000) {
-				afterSlider.value = 1000;
+			if (baseNum + addNum > Constant.MAX_STATUS) {
+				afterSlider.value = Constant.MAX_STATUS;
 				afterText.text = "1,000";
 			}
 		}
