@@ -165,7 +165,7 @@ public class ScheduleProcManager : MonoBehaviour {
       #region 仕事
       case ( int )Constant.SCHEDULE_ICON_TYPE.JOB:
         // 10%以内で報酬を増減させる
-                int getMoneyRate = Mathf.CeilToInt( Random.Range( -param.reward * 0.1f, param.reward * 0.1f ) );          
+        int getMoneyRate = Mathf.CeilToInt( Random.Range( -param.reward * 0.1f, param.reward * 0.1f ) );          
         int getMoney = result.reward + getMoneyRate;
 
         switch ( result.result ) {
